@@ -1,0 +1,529 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.ComponentModel.Design;
+using CoreBpm.Utility.CtlFactory;
+using CoreBpmUtility.ExtendControl;
+using CoreBpm.Utility.ExtendControl.CoreGridCreator;
+using Common.ExtendControl;
+
+namespace CoreBpm.Utility.CtlFactory.ExtendControl
+{
+    using Control = System.Windows.Forms.Control;
+
+    /// <summary>
+    /// Builds designer or runtime controls for data fields, choosing the control type from the
+    /// field's configured control type and the panel it goes on.
+    /// </summary>
+    public class CreateControl
+    {
+        public CreateControl()
+        {
+
+        }
+
+        /// <summary>
+        /// With a host, controls are created through the designer so they are sited and named in
+        /// its container; without one they are plain runtime instances.
+        /// </summary>
+        public CreateControl(IDesignerHost Host)
+        {
+            _Host = Host;
+        }
+        private IDesignerHost _Host = null;
+        public IDesignerHost DesignerHost
+        {
+            get
+            {
+                return _Host;
+            }
+        }
+
+        /// <summary>
+        /// Returns null when the type is not a Control or is a Form while a host is present, so
+        /// callers that cast and use the result must pass a non-Form control type.
+        /// </summary>
+        public Control CreateCtl(Type controlType, string CtlName)
+        {
+            Control ctl = null;
+            if (DesignerHost != null)
+            {
+                if (string.IsNullOrEmpty(CtlName))
+                {
+                    if (typeof(Control).IsAssignableFrom(controlType) && !typeof(Form).IsAssignableFrom(controlType))
+                    {
+                        // The designer assigns a unique name here; the name is taken from
+                        // ToString, which for a control reads like "name [text]", so the part
+                        // before the first bracket is kept.
+                        ctl = DesignerHost.CreateComponent(controlType) as Control;
+                        string[] ns = ctl.ToString().Split('[');
+                        ctl.Name = ns[0].Trim();
+                    }
+                }
+                else
+                {
+                    if (typeof(Control).IsAssignableFrom(controlType) && !typeof(Form).IsAssignableFrom(controlType))
+                    {
+                        ctl = DesignerHost.CreateComponent(controlType, CtlName) as Control;
+                    }
+                }
+            }
+            else
+            {
+                // Without a host any type is instantiated, and a non-Control type leaves ctl null,
+                // so setting the name would then throw.
+                object ctlTemp = Activator.CreateInstance(controlType);
+                ctl = ctlTemp as Control;
+                ctl.Name = CtlName;
+            }
+            return ctl;
+        }
+
+        /// <summary>
+        /// Returns null when the field has no name; any other panel type keeps the TextBox default.
+        /// </summary>
+        public Control CreateCtl(FieldInfo fiedInfo, object dbFiled, PanelType ptype)
+        {
+            Control ctl = null;
+            string newCtlName = string.Empty;
+            if (string.IsNullOrEmpty(fiedInfo.FieldName))
+            {
+                return ctl;
+            }
+            
+            FieldControlType ctlType = FieldControlType.TextBox;
+            if (ptype == PanelType.InsertPanel)
+            {
+                AddField addField = dbFiled as AddField;
+                // Enum.Parse throws if ControlType is null or not a FieldControlType member, and
+                // dbFiled must match the panel type or the cast yields null.
+                ctlType = (FieldControlType)Enum.Parse(typeof(FieldControlType), addField.ControlType);
+            }
+            else if (ptype == PanelType.UpdatePanel)
+            {
+                EditField edit = dbFiled as EditField;
+                ctlType = (FieldControlType)Enum.Parse(typeof(FieldControlType), edit.ControlType);
+            }
+            else if (ptype == PanelType.SearchPanel)
+            {
+                QueryField query = dbFiled as QueryField;
+                ctlType = (FieldControlType)Enum.Parse(typeof(FieldControlType), query.ControlType);
+            }
+
+            // Names are only generated with a host; without one the name stays empty, so the
+            // control keeps whatever name the Init method left.
+            NameCreation ns = new NameCreation();
+            switch (ctlType)
+            {
+                case FieldControlType.DropDownList:
+                    if (DesignerHost != null)
+                    {
+                        newCtlName = ns.CreateName(DesignerHost.Container, typeof(CDropDownList), fiedInfo.FieldName);
+                    }
+                    ctl = InitDropDownList(fiedInfo, ctl, newCtlName);
+                    if (!string.IsNullOrEmpty(newCtlName))
+                    {
+                        // Reapplied after creation so the designer-generated name is kept even if
+                        // initialization changed it.
+                        ctl.Name = newCtlName;
+                    }
+                    break;
+                case FieldControlType.CTimePicker:
+                    // Insert and update panels get a single-value picker; search panels get a
+                    // range-style control that takes the whole FieldInfo.
+                    if (ptype == PanelType.InsertPanel || ptype == PanelType.UpdatePanel)
+                    {
+                        if (DesignerHost != null)
+                        {
+                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(CTimePicker), fiedInfo.FieldName);
+                        }
+                        ctl = InitTimePicker(fiedInfo, ctl, newCtlName);
+                        if (!string.IsNullOrEmpty(newCtlName))
+                        {
+                            ctl.Name = newCtlName;
+                        }
+                    }
+                    else
+                    {
+                        if (DesignerHost != null)
+                        {
+                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(TimePickerControl), fiedInfo.FieldName);
+                        }
+                        ctl = InitSearchTimePicker(fiedInfo, ctl, newCtlName);
+                        if (!string.IsNullOrEmpty(newCtlName))
+                        {
+                            ctl.Name = newCtlName;
+                        }
+                    }
+                    
+                    break;
+                case FieldControlType.DateTime:
+                    if (ptype == PanelType.InsertPanel || ptype == PanelType.UpdatePanel)
+                    {
+                        if (DesignerHost != null)
+                        {
+                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(CDateTime), fiedInfo.FieldName);
+                        }
+                        ctl = InitEditDateTime(fiedInfo, ctl, newCtlName);
+                        if (!string.IsNullOrEmpty(newCtlName))
+                        {
+                            ctl.Name = newCtlName;
+                        }
+                    }
+                    else
+                    {
+                        if (DesignerHost != null)
+                        {
+                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(DateTimeControl), fiedInfo.FieldName);
+                        }
+                        ctl = InitSearchDateTime(fiedInfo, ctl, newCtlName);
+                        if (!string.IsNullOrEmpty(newCtlName))
+                        {
+                            ctl.Name = newCtlName;
+                        }
+                    }
+                    break;
+
+                case FieldControlType.NumericUpDown:
+                    if (ptype == PanelType.InsertPanel || ptype == PanelType.UpdatePanel)
+                    {
+                        if (DesignerHost != null)
+                        {
+                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(CNumericUpDown), fiedInfo.FieldName);
+                        }
+                        ctl = InitEditNumeric(fiedInfo, ctl, newCtlName);
+                        if (!string.IsNullOrEmpty(newCtlName))
+                        {
+                            ctl.Name = newCtlName;
+                        }
+                    }
+                    else
+                    {
+                        if (DesignerHost != null)
+                        {
+                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(Common.ExtendControl.NumericControl), fiedInfo.FieldName);
+                        }
+                        ctl = InitSearchNumeric(fiedInfo, ctl, newCtlName);
+                        if (!string.IsNullOrEmpty(newCtlName))
+                        {
+                            ctl.Name = newCtlName;
+                        }
+                    }
+
+                    break;
+
+                case FieldControlType.CheckBoxList:
+                    if (DesignerHost != null)
+                    {
+                        newCtlName = ns.CreateName(DesignerHost.Container, typeof(CCheckBoxList), fiedInfo.FieldName);
+                    }
+                    ctl = InitCheckBoxList(fiedInfo, ctl, newCtlName);
+                    if (!string.IsNullOrEmpty(newCtlName))
+                    {
+                        ctl.Name = newCtlName;
+                    }
+                    break;
+
+                case FieldControlType.TextBox:
+                    if (DesignerHost != null)
+                    {
+                        newCtlName = ns.CreateName(DesignerHost.Container, typeof(CTextBox), fiedInfo.FieldName);
+                    }
+
+                    ctl = InitTextBox(fiedInfo, ctl, newCtlName);
+                    if (!string.IsNullOrEmpty(newCtlName))
+                    {
+                        ctl.Name = newCtlName;
+                    }
+                    // A control type with no case leaves ctl null, and the width step below would
+                    // then throw.
+                    break;
+            }
+
+            // A width of zero or less keeps the control's default width.
+            if (fiedInfo.Width > 0)
+            {
+                ctl.Width = fiedInfo.Width;
+            }
+            return ctl;
+        }
+        #region Control的属性赋值
+        /// <summary>
+        /// A field with an item list becomes a check-box list or drop-down; without items it
+        /// becomes a text box. An item type that is neither returns the ctl passed in.
+        /// </summary>
+        private Control InitEditString(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {
+            if (fiedInfo.Items != null)
+            {
+                if (fiedInfo.ItemsType == ListControlType.CheckBoxList)
+                {
+                    CCheckBoxList cb = CreateCtl(typeof(CCheckBoxList), ctlName) as CCheckBoxList;
+                    cb.Items.AddRange(fiedInfo.Items.ToArray());
+                    cb.SelectedIndex = 0;
+                    cb.Enabled = fiedInfo.Enabled;
+                    if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+                    {
+                        cb.Value = fiedInfo.DefaultValue;
+                    }
+                    ctl = cb;
+                }
+                else if (fiedInfo.ItemsType == ListControlType.DropDownList)
+                {
+                    CDropDownList dp= CreateCtl(typeof(CDropDownList), ctlName) as CDropDownList;
+                    // The leading empty-value entry lets the list mean "all"; index 0 selects it
+                    // unless a default value is applied.
+                    dp.Items.Add(new CListItem("--所有--", ""));
+                    dp.Items.AddRange(fiedInfo.Items.ToArray());
+                    dp.SelectedIndex = 0;
+                    if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+                    {
+                        dp.Value = fiedInfo.DefaultValue;
+                    }
+                    dp.Enabled = fiedInfo.Enabled;
+                    ctl = dp;
+                }
+            }
+            else
+            {
+                CTextBox txt = CreateCtl(typeof(CTextBox), ctlName) as CTextBox;
+                txt.Enabled = fiedInfo.Enabled;
+                txt.FieldName = fiedInfo.FieldName;
+                txt.FieldType = fiedInfo.FieldType;
+                if (fiedInfo.IsMultiLine)
+                {
+                    txt.Multiline = true;
+                    txt.ScrollBars = ScrollBars.Vertical;
+                    // Multiline boxes get a fixed height of 80 so several lines show.
+                    txt.Height = 80;
+                    txt.Value = fiedInfo.DefaultValue;
+                }
+                ctl = txt;
+            }
+            return ctl;
+        }
+
+        private Control InitEditNumeric(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {
+            CNumericUpDown tt = CreateCtl(typeof(CNumericUpDown), ctlName) as CNumericUpDown;
+            tt.FieldName = fiedInfo.FieldName;
+            tt.FieldType = fiedInfo.FieldType;
+            tt.Enabled = fiedInfo.Enabled;
+
+            // Only positive limits are applied, so a maximum or minimum of zero or below leaves
+            // the control's own limit.
+            if (fiedInfo.MaxValue > 0)
+            {
+                tt.Maximum = (decimal)fiedInfo.MaxValue;
+            }
+            if (fiedInfo.MinValue > 0)
+            {
+                tt.Minimum = (decimal)fiedInfo.MinValue;
+            }
+            if (!string.IsNullOrEmpty(fiedInfo.CustomFormat))
+            {
+                // Decimal places are the characters after the first dot, e.g. "0.00" gives 4 - 1 -
+                // 1 = 2. A format with no dot gives IndexOf -1 and so counts the whole length.
+                int pos = fiedInfo.CustomFormat.IndexOf(".");
+                tt.DecimalPlaces = fiedInfo.CustomFormat.Length - pos-1;
+            }
+            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            {
+               tt.Value = fiedInfo.DefaultValue;
+            }
+            ctl = tt;
+            return ctl;
+        }
+
+        private Control InitEditDateTime(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {
+            CDateTime dp = CreateCtl(typeof(CDateTime), ctlName) as CDateTime;
+
+            // Enabled is set through the property descriptor so the change goes through the
+            // component model, as the designer sees it, rather than straight to the property.
+            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(dp)["Enabled"];
+            propertyDescriptor.SetValue(dp, fiedInfo.Enabled);
+
+
+            dp.CustomFormat = fiedInfo.CustomFormat;
+            // Custom format must be set so the CustomFormat above is used for display.
+            dp.Format = DateTimePickerFormat.Custom;
+            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            {
+                dp.Value = fiedInfo.DefaultValue;
+            }
+            dp.FieldName = fiedInfo.FieldName;
+            dp.FieldType = fiedInfo.FieldType;
+            ctl = dp;
+            return ctl;
+        }
+
+        private Control InitTimePicker(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {
+            CTimePicker tp = CreateCtl(typeof(CTimePicker), ctlName) as CTimePicker;
+
+            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(tp)["Enabled"];
+            propertyDescriptor.SetValue(tp, fiedInfo.Enabled);
+
+            tp.FieldName = fiedInfo.FieldName;
+            tp.FieldType = fiedInfo.FieldType;
+
+            ctl = tp;
+            return ctl;
+        }
+
+        /// <summary>
+        /// A yes/no list with values "1" and "0" is used when the field has no items, after the
+        /// empty "all" entry.
+        /// </summary>
+        private Control InitBoolDropDownList(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {
+            CDropDownList dp = CreateCtl(typeof(CDropDownList), ctlName) as CDropDownList;
+            dp.Items.Add(new CListItem("--所有--", ""));
+            if (fiedInfo.Items == null)
+            {
+                dp.Items.Add(new CListItem("是", "1"));
+                dp.Items.Add(new CListItem("否", "0"));
+            }
+            else
+            {
+                dp.Items.AddRange(fiedInfo.Items.ToArray());
+            }
+            dp.SelectedIndex = 0;
+            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            {
+                dp.Value = fiedInfo.DefaultValue;
+            }
+
+            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(dp)["Enabled"];
+            propertyDescriptor.SetValue(dp, fiedInfo.Enabled);
+
+            dp.FieldName = fiedInfo.FieldName;
+            dp.FieldType = fiedInfo.FieldType;
+            ctl = dp;
+            return ctl;
+        }
+
+
+        private Control InitCheckBoxList(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {
+            CCheckBoxList cb = CreateCtl(typeof(CCheckBoxList), ctlName) as CCheckBoxList;
+            
+            cb.FieldName = fiedInfo.FieldName;
+            cb.FieldType = fiedInfo.FieldType;
+            
+            // Items come from the data source settings rather than a fixed list.
+            cb.DataSourceID = fiedInfo.DataSourceID;
+            cb.DataSourceType = fiedInfo.DataSourceType;
+            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(cb)["Enabled"];
+            propertyDescriptor.SetValue(cb, fiedInfo.Enabled);
+
+            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            {
+                cb.Value = fiedInfo.DefaultValue;
+            }
+            ctl = cb;
+            return ctl;
+        }
+        private Control InitTextBox(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {
+            CTextBox txt = CreateCtl(typeof(CTextBox), ctlName) as CTextBox;
+            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            {
+                txt.Value = fiedInfo.DefaultValue;
+            }
+            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(txt)["Enabled"];
+            propertyDescriptor.SetValue(txt, fiedInfo.Enabled);
+
+            txt.FieldName = fiedInfo.FieldName;
+            txt.FieldType = fiedInfo.FieldType;
+            if (fiedInfo.IsMultiLine)
+            {
+                txt.Multiline = true;
+                txt.ScrollBars = ScrollBars.Vertical;
+                txt.Height = 80;
+                // DefaultValue is assigned again in the multiline branch, even when it is empty.
+                txt.Value = fiedInfo.DefaultValue;
+            }
+            ctl = txt;
+            return ctl;
+        }
+
+        private Control InitDropDownList(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {
+            CDropDownList dp= CreateCtl(typeof(CDropDownList), ctlName) as CDropDownList;
+            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            {
+                dp.Value = fiedInfo.DefaultValue;
+            }
+            dp.FieldName = fiedInfo.FieldName;
+            dp.FieldType = fiedInfo.FieldType;
+            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(dp)["Enabled"];
+            propertyDescriptor.SetValue(dp, fiedInfo.Enabled);
+
+            dp.DataSourceID = fiedInfo.DataSourceID;
+            dp.DataSourceType = fiedInfo.DataSourceType;
+            ctl = dp;
+            return ctl;
+        }
+
+        private Control InitSearchDateTime(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {
+            DateTimeControl dp = CreateCtl(typeof(DateTimeControl), ctlName) as DateTimeControl;
+            dp.FieldInfo = fiedInfo;
+
+            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(dp)["Enabled"];
+            propertyDescriptor.SetValue(dp, fiedInfo.Enabled);
+            
+            dp.CustomFormat = fiedInfo.CustomFormat;
+            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            {
+                dp.DefaultValue = fiedInfo.DefaultValue;
+            }
+
+            ctl = dp;
+            return ctl;
+        }
+
+        private Control InitSearchTimePicker(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {
+            TimePickerControl dp = CreateCtl(typeof(TimePickerControl), ctlName) as TimePickerControl;
+            dp.FieldInfo = fiedInfo;
+
+            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(dp)["Enabled"];
+            propertyDescriptor.SetValue(dp, fiedInfo.Enabled);
+
+            ctl = dp;
+            return ctl;
+        }
+
+        private Control InitSearchNumeric(FieldInfo fiedInfo, Control ctl, string ctlName)
+        {     
+            NumericControl tt = CreateCtl(typeof(NumericControl), ctlName) as NumericControl;
+
+            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(tt)["Enabled"];
+            propertyDescriptor.SetValue(tt, fiedInfo.Enabled);
+           
+            tt.FieldInfo = fiedInfo;
+            tt.CustomFormat = fiedInfo.CustomFormat;
+            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            {
+                tt.DefaultValue = fiedInfo.DefaultValue;
+            }
+
+            if (fiedInfo.MaxValue > 0)
+            {
+                tt.MaxValue = fiedInfo.MaxValue;
+            }
+
+            if (fiedInfo.MinValue > 0)
+            {
+                tt.MinValue = fiedInfo.MinValue;
+            }
+            ctl = tt;
+            return ctl;
+        }
+
+        #endregion
+}
+}
