@@ -242,16 +242,21 @@ namespace CoreControlLibrary.Drawer.Serialize
             object orgCtrl = ctrls[0];
             ctrls.Clear();
             ctrls.Add(orgCtrl as Control);
-            Stream stream = File.Open(fileName, FileMode.Open);
+            XmlDocument doc = new XmlDocument();
+            doc.Load(fileName);
             BinaryFormatter bFormat = new BinaryFormatter();
-            CBFormCtrls ctrlItemCollection = bFormat.Deserialize(stream) as CBFormCtrls;//将文件反序列化为对象
-            stream.Close();
-            foreach (CBFormCtrlItem ctrlItem in ctrlItemCollection.CtrlItemList)
+            foreach (XmlNode kid in doc.DocumentElement.SelectNodes("Ctrl"))
             {
-                object obj = ControlFactory.CreateControl(ctrlItem.CtrlName, ctrlItem.PartialName);
-                //控件赋值
-                ControlFactory.SetControlProperties(obj, ctrlItem.PropertyList);
-                ctrls.Add(obj as Control);
+                Stream stream = new MemoryStream(Convert.FromBase64String(kid.SelectSingleNode("Value").InnerText));
+                CBFormCtrls ctrlItemCollection = bFormat.Deserialize(stream) as CBFormCtrls;//将文件反序列化为对象
+                stream.Close();
+                foreach (CBFormCtrlItem ctrlItem in ctrlItemCollection.CtrlItemList)
+                {
+                    object obj = ControlFactory.CreateControl(ctrlItem.CtrlName, ctrlItem.PartialName);
+                    //控件赋值
+                    ControlFactory.SetControlProperties(obj, ctrlItem.PropertyList);
+                    ctrls.Add(obj as Control);
+                }
             }
         }
         /// <summary>
@@ -485,7 +490,9 @@ namespace CoreControlLibrary.Drawer.Serialize
                     {
                         if (propInfo.PropertyType.IsSerializable)
                         {
-                            propertyList.Add(propInfo.Name, propInfo.GetValue(ctrl));
+                            object value = propInfo.GetValue(ctrl);
+                            new BinaryFormatter().Serialize(Stream.Null, value);//不能序列化的值不记录
+                            propertyList.Add(propInfo.Name, value);
                         }
                     }
                     else
