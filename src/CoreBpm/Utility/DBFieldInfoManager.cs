@@ -164,10 +164,10 @@ namespace CoreBpm.Utility
                     if (p.PropertyType.Name == "DateTime")
                     {
                         ctlname = "dtp_" + p.Name;
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             object val = c.GetType().GetProperty("Value").GetValue(c, null);
                             p.SetValue(t, val, null);
                         }
@@ -175,10 +175,10 @@ namespace CoreBpm.Utility
                     if (p.PropertyType.Name == "Boolean")
                     {
                         ctlname = "chk_" + p.Name;
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             object val = c.GetType().GetProperty("Checked").GetValue(c, null);
                             p.SetValue(t, val, null);
                         }
@@ -188,10 +188,10 @@ namespace CoreBpm.Utility
                          )
                     {
                         ctlname = "txt_" + p.Name;
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             object val = c.GetType().GetProperty("Text").GetValue(c, null);
                             p.SetValue(t, val, null);
                         }
@@ -199,7 +199,7 @@ namespace CoreBpm.Utility
                         cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             ComboBox cmbC = c as ComboBox;
                             if (cmbC.SelectedItem != null)
                             {
@@ -211,7 +211,7 @@ namespace CoreBpm.Utility
                         cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             ComboBox cmbC = c as ComboBox;
                             if (cmbC.SelectedItem != null)
                             {
@@ -223,10 +223,10 @@ namespace CoreBpm.Utility
                     else if (p.Name == "TemplateName")
                     {
                         ctlname = "cmb_TemplateInfo";
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             ComboBox cmbC = c as ComboBox;
                             if (cmbC.SelectedItem != null)
                             {
@@ -238,10 +238,10 @@ namespace CoreBpm.Utility
                     else if (p.PropertyType.Name == "Int32")
                     {
                         ctlname = "msktxt_" + p.Name;
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             // Convert.ToInt32 throws on empty or non-numeric text. The outer catch
                             // then shows a message box and skips every property after this one,
                             // while t keeps the values already set.
@@ -252,10 +252,10 @@ namespace CoreBpm.Utility
                     else if (p.PropertyType.Name == "Single")
                     {
                         ctlname = "msktxt_" + p.Name;
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             object val = Convert.ToSingle(c.GetType().GetProperty("Text").GetValue(c, null));
                             p.SetValue(t, val, null);
                         }
@@ -263,10 +263,10 @@ namespace CoreBpm.Utility
                     else if (p.PropertyType.Name == "Byte[]")
                     {
                         ctlname = "pctb_" + p.Name;
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             object val = c.GetType().GetProperty("BackgroundImage").GetValue(c, null);
                             // BackgroundImage has the static type Image, so the GIF overload is
                             // chosen even when the object is a Bitmap.
@@ -284,10 +284,10 @@ namespace CoreBpm.Utility
                         {
                             ctlname = "ug_" + p.Name;
                         }
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             string parentName = "";
                             object val = p.GetValue(t, null);
                             // Throws when the list property is null. The outer catch then ends the
@@ -374,10 +374,10 @@ namespace CoreBpm.Utility
                         if (p.Name == "QueryInfos")
                         {
                             string thisName = "ug_QueryFieldInfos";
-                            Control[] cs = fm.Controls.Find(thisName, true);
+                            System.Windows.Forms.Control[] cs = fm.Controls.Find(thisName, true);
                             for (int i = 0; i < cs.Length; i++)
                             {
-                                Control c = cs[i];
+                                System.Windows.Forms.Control c = cs[i];
                                 QueryArea queryArea = new QueryArea();
                                 queryArea = FormToObject(queryArea, c);
                                 if (queryArea.AreaName != null)
@@ -394,10 +394,10 @@ namespace CoreBpm.Utility
                         else if (p.Name == "GridTable")
                         {
                             string thisName = "ug_GridFieldInfos";
-                            Control[] cs = fm.Controls.Find(thisName, true);
+                            System.Windows.Forms.Control[] cs = fm.Controls.Find(thisName, true);
                             for (int i = 0; i < cs.Length; i++)
                             {
-                                Control c = cs[i];
+                                System.Windows.Forms.Control c = cs[i];
                                 GridArea GridArea = new GridArea();
                                 GridArea = FormToObject(GridArea, c.Parent);
                                 if (GridArea.AreaName != null)
@@ -411,10 +411,10 @@ namespace CoreBpm.Utility
                         else if (p.Name == "EditInfos")
                         {
                             string thisName = "ug_EditFieldInfos";
-                            Control[] cs = fm.Controls.Find(thisName, true);
+                            System.Windows.Forms.Control[] cs = fm.Controls.Find(thisName, true);
                             for (int i = 0; i < cs.Length; i++)
                             {
-                                Control c = cs[i];
+                                System.Windows.Forms.Control c = cs[i];
                                 EditArea EditArea = new EditArea();
                                 EditArea = FormToObject(EditArea, c);
                                 if (EditArea.AreaName != null)
@@ -428,10 +428,10 @@ namespace CoreBpm.Utility
                         else if (p.Name == "AddInfos")
                         {
                             string thisName = "ug_AddFieldInfos";
-                            Control[] cs = fm.Controls.Find(thisName, true);
+                            System.Windows.Forms.Control[] cs = fm.Controls.Find(thisName, true);
                             for (int i = 0; i < cs.Length; i++)
                             {
-                                Control c = cs[i];
+                                System.Windows.Forms.Control c = cs[i];
                                 AddArea AddArea = new AddArea();
                                 AddArea = FormToObject(AddArea, c);
                                 if (AddArea.AreaName != null)
@@ -483,10 +483,10 @@ namespace CoreBpm.Utility
                     if (p.PropertyType.Name == "DateTime")
                     {
                         ctlname = "dtp_" + p.Name;
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             object val = p.GetValue(t, null);
                             // Dates are written through Text, not Value. The control parses the
                             // text itself.
@@ -496,10 +496,10 @@ namespace CoreBpm.Utility
                     if (p.PropertyType.Name == "Boolean")
                     {
                         ctlname = "chk_" + p.Name;
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             object val = p.GetValue(t, null);
                             c.GetType().GetProperty("Checked").SetValue(c, val, null);
                         }
@@ -509,10 +509,10 @@ namespace CoreBpm.Utility
                     {
                         //文本框
                         ctlname = "txt_" + p.Name;
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             object val = p.GetValue(t, null);
                             c.GetType().GetProperty("Text").SetValue(c, val, null);
                         }
@@ -521,7 +521,7 @@ namespace CoreBpm.Utility
                         cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             ComboBox cmbC = c as ComboBox;
                             object val = p.GetValue(t, null);
                             int index = 0;
@@ -542,7 +542,7 @@ namespace CoreBpm.Utility
                         cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             ComboBox cmbC = c as ComboBox;
                             object val = p.GetValue(t, null);
                             if (val != null)
@@ -554,10 +554,10 @@ namespace CoreBpm.Utility
                     else if (p.PropertyType.Name == "List`1" )
                     {
                         ctlname = "ug_" + p.Name;
-                        Control[] cs = fm.Controls.Find(ctlname, true);
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                         if (cs.Length > 0)
                         {
-                            Control c = cs[0];
+                            System.Windows.Forms.Control c = cs[0];
                             object val = p.GetValue(t, null);
                             Type valtype = val.GetType();
                             Type[] type1 = valtype.GetGenericArguments();
@@ -574,14 +574,14 @@ namespace CoreBpm.Utility
                         if (p.Name == "QueryInfos")
                         {
                             ctlname = "ug_QueryFieldInfos";
-                            Control[] cs = fm.Controls.Find(ctlname, true);
+                            System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                             if (cs.Length > 0)
                             {
-                                Control c = cs[0];
+                                System.Windows.Forms.Control c = cs[0];
                                 // The ug_ control is a container; the actual UltraGrid is the
                                 // ultraGrid1 inside it. ctls[0] throws when that grid is absent.
-                                Control[] ctls = c.Controls.Find("ultraGrid1", true);
-                                Control cUG = ctls[0];
+                                System.Windows.Forms.Control[] ctls = c.Controls.Find("ultraGrid1", true);
+                                System.Windows.Forms.Control cUG = ctls[0];
                                 // Entries are keyed by the form control's name. This matches the
                                 // AreaName that FormToObject takes from the ancestor's name.
                                 string appkey = fm.Name;
@@ -601,12 +601,12 @@ namespace CoreBpm.Utility
                         else if (p.Name == "GridTable")
                         {
                             ctlname = "ug_GridFieldInfos";
-                            Control[] cs = fm.Controls.Find(ctlname, true);
+                            System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                             if (cs.Length > 0)
                             {
-                                Control c = cs[0];
-                                Control[] ctls = c.Controls.Find("ultraGrid1", true);
-                                Control cUG = ctls[0];
+                                System.Windows.Forms.Control c = cs[0];
+                                System.Windows.Forms.Control[] ctls = c.Controls.Find("ultraGrid1", true);
+                                System.Windows.Forms.Control cUG = ctls[0];
                                 string appkey = fm.Name;
                                 if (hash.Contains(appkey))
                                 {
@@ -630,12 +630,12 @@ namespace CoreBpm.Utility
                         else if (p.Name == "EditInfos")
                         {
                             ctlname = "ug_EditFieldInfos";
-                            Control[] cs = fm.Controls.Find(ctlname, true);
+                            System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                             if (cs.Length > 0)
                             {
-                                Control c = cs[0];
-                                Control[] ctls = c.Controls.Find("ultraGrid1", true);
-                                Control cUG = ctls[0];
+                                System.Windows.Forms.Control c = cs[0];
+                                System.Windows.Forms.Control[] ctls = c.Controls.Find("ultraGrid1", true);
+                                System.Windows.Forms.Control cUG = ctls[0];
                                 string appkey = fm.Name;
                                 if (hash.Contains(appkey))
                                 {
@@ -657,12 +657,12 @@ namespace CoreBpm.Utility
                                 continue;
                             }
                             ctlname = "ug_AddFieldInfos";
-                            Control[] cs = fm.Controls.Find(ctlname, true);
+                            System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
                             if (cs.Length > 0)
                             {
-                                Control c = cs[0];
-                                Control[] ctls = c.Controls.Find("ultraGrid1", true);
-                                Control cUG = ctls[0];
+                                System.Windows.Forms.Control c = cs[0];
+                                System.Windows.Forms.Control[] ctls = c.Controls.Find("ultraGrid1", true);
+                                System.Windows.Forms.Control cUG = ctls[0];
                                 string appkey = fm.Name;
                                 if (hash.Contains(appkey))
                                 {
@@ -689,7 +689,7 @@ namespace CoreBpm.Utility
         /// <typeparam name="T"></typeparam>
         /// <param name="ctl"></param>
         /// <param name="list"></param>
-        private static void setUltraGridValue<T>(Control ctl, List<T> list)
+        private static void setUltraGridValue<T>(System.Windows.Forms.Control ctl, List<T> list)
         {
             try
             {
@@ -791,7 +791,7 @@ namespace CoreBpm.Utility
         /// <typeparam name="T"></typeparam>
         /// <param name="ctl"></param>
         /// <param name="list"></param>
-        private static void getUltraGridValue<T>(Control ctl, ref List<T> list)
+        private static void getUltraGridValue<T>(System.Windows.Forms.Control ctl, ref List<T> list)
         {
             try
             {

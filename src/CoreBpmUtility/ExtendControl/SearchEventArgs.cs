@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace CoreBpmUtility.ExtendControl
 {
@@ -8,13 +9,26 @@ namespace CoreBpmUtility.ExtendControl
     public class SearchEventArgs : EventArgs
     {
         string m_outSql;
+        IDictionary<string, string> m_parameters;
         public SearchEventArgs(string outSQL)
         {
             m_outSql = outSQL;
         }
+        /// <summary>
+        /// The values of the placeholders in outSQL, by placeholder name.
+        /// </summary>
+        public SearchEventArgs(string outSQL, IDictionary<string, string> parameters)
+            : this(outSQL)
+        {
+            m_parameters = parameters;
+        }
         public string OutSQL
         {
             get { return m_outSql; }
+        }
+        public IDictionary<string, string> Parameters
+        {
+            get { return m_parameters; }
         }
     }
 }

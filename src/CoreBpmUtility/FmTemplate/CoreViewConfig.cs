@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinToolbars;
 
 //窗体配置类
 namespace CoreBpmUtility.FmTemplate

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Text;
-using CoreBpm.DBProvider;
+using CoreBpmUtility.FmTemplate.SystemCommands;
 
 namespace CoreBpm.Utility.Control
 {

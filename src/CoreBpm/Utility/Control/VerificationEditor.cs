@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
-using CoreBpm.Utility.Verification;
 using System.Windows.Forms;
 
 namespace CoreBpm.Utility.Control

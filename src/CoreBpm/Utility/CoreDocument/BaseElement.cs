@@ -8,7 +8,6 @@ using CoreBpmUtility.ExtendControl;
 using System.Reflection;
 using Infragistics.Win.UltraWinGrid;
 using CoreBpm.Utility.CtlFactory.ExtendControl.SearchControl;
-using Infragistics.Shared;
 using DataObject = CoreBpm.Utility.Data.DataObject;
 
 namespace CoreBpm.Utility.CoreDocument

@@ -6,6 +6,8 @@ using CoreBpm.Utility.CtlFactory.ExtendControl;
 
 namespace CoreBpm.Utility.CoreDocument
 {
+    using Control = System.Windows.Forms.Control;
+
 	/// <summary>
 	/// Exposes the child controls of one control as BaseElement wrappers. Every lookup builds a new
 	/// wrapper, so two reads of the same index return different objects.

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using Infragistics.Win.UltraWinChart;
 using Infragistics.Win.UltraWinGrid;
 
 namespace CoreBpm.Utility.CtlFactory

@@ -27,7 +27,7 @@ namespace CoreBpm.Utility.View
             }
             else
             {
-                string imagePath = Application_Path + "\\images\\CoreBpm_ToolBar_Image\\" + strKey;
+                string imagePath = System.IO.Path.Combine(Application_Path, "images", "CoreBpm_ToolBar_Image", strKey);
                 // A missing file returns null and is not cached, so later calls check the disk
                 // again.
                 if (System.IO.File.Exists(imagePath))

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using CoreBpm;
+using PropertyTab = CoreBpm.PropertyTab;
 
 using CoreBpmUtility.Cache;
 using System.Reflection;
@@ -401,6 +402,8 @@ namespace CoreBpmUtility.ExtendControl.EditControl
 
             //控件宽度设置
             if (fiedInfo.Width > 0 && ctlReturn != null) ctlReturn.Width = fiedInfo.Width;
+            // Every input is keyed by its field name, for data binding and getControlValues.
+            if (ctlReturn != null) ((IControl)ctlReturn).FieldName = fiedInfo.FieldName;
 
             return ctlReturn;
         }

@@ -267,7 +267,8 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
         {
             if (OnSearchEvent != null)
             {
-                SearchEventArgs EventArgs = new SearchEventArgs(OutSQL);
+                CoreBpmUtility.SqlFilter.ANDFilter filter = OutSqlBuilder();
+                SearchEventArgs EventArgs = new SearchEventArgs(filter.FilterString, filter.Parameters);
                 OnSearchEvent(sender, EventArgs);
             }
         }
@@ -341,12 +342,12 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
         /// 输出的查询语句
         /// </summary>
         [Browsable(false)]
-        public string OutSQL { get { return OutSqlBuilder(); } }
+        public string OutSQL { get { return OutSqlBuilder().FilterString; } }
 
         /// <summary>
         /// 构建成的Sql语句
         /// </summary>
-        private string OutSqlBuilder()
+        private CoreBpmUtility.SqlFilter.ANDFilter OutSqlBuilder()
         {
             CoreBpmUtility.SqlFilter.FilterExpressionList filterList = new CoreBpmUtility.SqlFilter.FilterExpressionList();
             foreach (KeyValuePair<CheckBox, Control> item in G_CheckControl.dicCtls)
@@ -364,7 +365,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                             StringCollection values = new StringCollection();
                             foreach (string buff in ctlValues)
                             {
-                                values.Add(buff);
+                                if (buff.Length > 0) values.Add(buff);
                             }
                             if (values.Count > 0)
                             {
@@ -438,8 +439,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                 }
             }
             CoreBpmUtility.SqlFilter.ANDFilter andFilter = new CoreBpmUtility.SqlFilter.ANDFilter(filterList);
-            string resultString = andFilter.FilterString;
-            return resultString;
+            return andFilter;
         }
 
         /// <summary>
@@ -626,6 +626,9 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
             {
                 control.Width = fiedInfo.Width;
             }
+            // Every input carries its field name into the filters; the range controls pass it to their children.
+            IControl input = control as IControl;
+            if (input != null) input.FieldName = fiedInfo.FieldName;
             return control;
         }
 

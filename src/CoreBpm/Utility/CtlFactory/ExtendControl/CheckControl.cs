@@ -4,6 +4,8 @@ using System.Windows.Forms;
 
 namespace CoreBpm.Utility.CtlFactory.ExtendControl
 {
+    using Control = System.Windows.Forms.Control;
+
     /// <summary>
     /// 配合复选框的状态变化而启用或禁用某控件
     /// </summary>
@@ -28,7 +30,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             CheckBox cbx = sender as CheckBox;
             // Enabled follows changes only; a control is not synchronised with its checkbox at
             // bind time.
-            this.dicCtls[cbx].Enabled = cbx.Checked;
+            this.dicCtls[cbx].Enabled = !cbx.Checked;
         }
 
     

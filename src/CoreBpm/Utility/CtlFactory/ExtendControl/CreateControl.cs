@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel.Design;
 using CoreBpm.Utility.CtlFactory;
 using CoreBpmUtility.ExtendControl;
-using CoreBpm.Utility.ExtendControl.CoreGridCreator;
 using Common.ExtendControl;
 
 namespace CoreBpm.Utility.CtlFactory.ExtendControl
