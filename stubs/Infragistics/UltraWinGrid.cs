@@ -343,7 +343,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                UltraGridColumn column = _list.Find(c => c.Key == key);
+                UltraGridColumn column = _list.Find(c => SameKey(c.Key, key));
                 if (column == null)
                     throw new KeyNotFoundException(key);
                 return column;
@@ -352,7 +352,15 @@ namespace Infragistics.Win.UltraWinGrid
 
         public bool Exists(string key)
         {
-            return _list.Exists(c => c.Key == key);
+            return _list.Exists(c => SameKey(c.Key, key));
+        }
+
+        /// <summary>
+        /// Keys match without regard to case, as the table's column names do.
+        /// </summary>
+        private static bool SameKey(string a, string b)
+        {
+            return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>

@@ -59,8 +59,11 @@ namespace CoreBpm.Utility
             // for writing.
             using (FileStream fs = File.Open(_ConfigFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
-                XmlSerializer xmlSer = new XmlSerializer(typeof(Configuration));
-                _configuration = (Configuration)xmlSer.Deserialize(fs);
+                // The file holds the SaveByte form as base64, as ControlFactory does, because the
+                // area Hashtables cannot go through XmlSerializer.
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                doc.Load(fs);
+                LoadByte(Convert.FromBase64String(doc.DocumentElement.InnerText));
             }
         }
         public void Save()
@@ -69,8 +72,9 @@ namespace CoreBpm.Utility
             // written.
             using (FileStream fs = File.Create(_ConfigFile))
             {
-                XmlSerializer xmlSer = new XmlSerializer(typeof(Configuration));
-                xmlSer.Serialize(fs, _configuration);
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                doc.AppendChild(doc.CreateElement("Configuration")).InnerText = Convert.ToBase64String(SaveByte());
+                doc.Save(fs);
             }
         }
         /// <summary>
@@ -488,9 +492,8 @@ namespace CoreBpm.Utility
                         {
                             System.Windows.Forms.Control c = cs[0];
                             object val = p.GetValue(t, null);
-                            // Dates are written through Text, not Value. The control parses the
-                            // text itself.
-                            c.GetType().GetProperty("Text").SetValue(c, val, null);
+                            // Dates are written through Value, as FormToObject reads them.
+                            c.GetType().GetProperty("Value").SetValue(c, val, null);
                         }
                     }
                     if (p.PropertyType.Name == "Boolean")
