@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
-using Infragistics.Win.UltraWinToolbars;
 
 namespace Aldeno.Diagramming
 {

@@ -239,11 +239,6 @@ namespace Aldeno.Diagramming
                             }   
                         }  
                     }
-                    if (element is Port)
-                    {
-                        Port port = (Port)element;
-                        if (port.AllowMove) port.Move(Dx, Dy);
-                    }
                 }
             }
         }        

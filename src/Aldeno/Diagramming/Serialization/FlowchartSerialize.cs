@@ -4,7 +4,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 
 using Aldeno.Diagramming;
-using Aldeno.Diagramming.Compression;
 
 namespace Aldeno.Diagramming.Serialization
 {

@@ -60,6 +60,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
                 if (layer.SoftShadows)
                 {
                     color = Color.FromArgb(10, color);
+                    brush.Color = color;
 
                     // Quality is raised only while soft shadows are filled. It is restored
                     // afterwards so later drawing uses the render's compositing quality and the
