@@ -38,7 +38,7 @@ namespace Enterprise.Tests.Aldeno
         {
             _controller.Bounds = new RectangleF(0, 0, 200, 200);
             Shape shape = new Shape { Bounds = new RectangleF(100, 100, 40, 30) };
-            Link link = new Link { Start = new Origin(new PointF(0, 0)), End = new Origin(new PointF(10, 0)) };
+            Link link = new Link { Start = new Origin { Location = new PointF(0, 0) }, End = new Origin { Location = new PointF(10, 0) } };
             TranslateCommand command = Move(70, 0, shape, link);
             Assert.Equal(new PointF(100, 100), shape.Location);
             Assert.Equal(new PointF(0, 0), link.Start.Location);
@@ -49,15 +49,15 @@ namespace Enterprise.Tests.Aldeno
         public void UndockedLinesMoveByTheOffsetAndAreRedrawn()
         {
             _controller.GridSize = SizeF.Empty;
-            Link link = new Link { Start = new Origin(new PointF(0, 0)), End = new Origin(new PointF(50, 0)) };
-            Link docked = new Link { Start = new Origin(new PointF(0, 0)) { Shape = new Shape() }, End = new Origin(new PointF(50, 0)) };
-            Connector connector = new Connector { Start = new Origin(new PointF(0, 0)), End = new Origin(new PointF(40, 20)) };
+            Link link = new Link { Start = new Origin { Location = new PointF(0, 0) }, End = new Origin { Location = new PointF(50, 0) } };
+            Link docked = new Link { Start = new Origin { Location = new PointF(0, 0), Shape = new Shape() }, End = new Origin { Location = new PointF(50, 0) } };
+            Connector connector = new Connector { Start = new Origin { Location = new PointF(0, 0) }, End = new Origin { Location = new PointF(40, 20) } };
             connector.CalculateRoute();
             ComplexLine complex = new ComplexLine();
-            Origin middle = new Origin(new PointF(5, 5));
-            complex.Segments.Add(new Segment(new Origin(PointF.Empty), middle));
-            complex.Segments.Add(new Segment(middle, new Origin(new PointF(9, 9))));
-            Curve curve = new Curve { Start = new Origin(PointF.Empty), End = new Origin(new PointF(30, 0)), ControlPoints = new[] { new PointF(10, 10), new PointF(20, 10) } };
+            Origin middle = new Origin { Location = new PointF(5, 5) };
+            complex.Segments.Add(new Segment(new Origin { Location = PointF.Empty }, middle));
+            complex.Segments.Add(new Segment(middle, new Origin { Location = new PointF(9, 9) }));
+            Curve curve = new Curve { Start = new Origin { Location = PointF.Empty }, End = new Origin { Location = new PointF(30, 0) }, ControlPoints = new[] { new PointF(10, 10), new PointF(20, 10) } };
 
             Move(10, 5, link, docked, connector, complex, curve);
 
@@ -101,6 +101,22 @@ namespace Enterprise.Tests.Aldeno
             listCommand.Undo();
             Assert.Equal(Color.Blue, first.BackColor);
             Assert.Equal(50, second.Opacity);
+        }
+
+        [Fact]
+        public void TheRouteKeepsDockedConnectorsOnTheirShapes()
+        {
+            _controller.GridSize = SizeF.Empty;
+            _controller.Model.Route = new Route();
+            Shape from = new Shape { Bounds = new RectangleF(0, 0, 20, 20) };
+            Shape to = new Shape { Bounds = new RectangleF(100, 0, 20, 20) };
+            Connector connector = new Connector { Start = new Origin { Shape = from }, End = new Origin { Shape = to } };
+            _controller.Model.Route.Connectors.Add(connector);
+
+            Move(0, 30, to);
+
+            Assert.Equal(new[] { new PointF(20, 13), new PointF(60, 13), new PointF(60, 37), new PointF(100, 37) }, connector.Points);
+            Assert.Equal(connector.Points, connector.Path.PathPoints);
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Enterprise.Tests.Aldeno
         {
             Elements elements = new Elements();
             elements.Add(new Shape { Bounds = new RectangleF(10, 10, 50, 40) });
-            Link link = new Link { Start = new Origin(new PointF(0, 0)), End = new Origin(new PointF(80, 20)) };
+            Link link = new Link { Start = new Origin { Location = new PointF(0, 0) }, End = new Origin { Location = new PointF(80, 20) } };
             elements.Add(link);
 
             new Clipboard { Elements = elements }.Write();
@@ -43,7 +43,7 @@ namespace Enterprise.Tests.Aldeno
             clipboard.ResolveItems();
 
             Assert.NotSame(elements, clipboard.Elements);
-            Assert.Equal(2, clipboard.Elements.Count);
+            Assert.Equal(2, clipboard.Elements.Values.Count);
             Assert.Equal(new RectangleF(10, 10, 50, 40), clipboard.Elements.Values.OfType<Shape>().Single().Bounds);
             Link pasted = clipboard.Elements.Values.OfType<Link>().Single();
             Assert.Equal(new[] { new PointF(0, 0), new PointF(80, 20) }, pasted.Path.PathPoints);
@@ -53,7 +53,7 @@ namespace Enterprise.Tests.Aldeno
         public void InsertedConnectorsWithoutPointsAreRouted()
         {
             Lines lines = new Lines(new Model());
-            Connector routed = new Connector { Start = new Origin(new PointF(0, 0)), End = new Origin(new PointF(100, 50)) };
+            Connector routed = new Connector { Start = new Origin { Location = new PointF(0, 0) }, End = new Origin { Location = new PointF(100, 50) } };
             Connector given = new Connector();
             List<PointF> points = new List<PointF> { new PointF(1, 1), new PointF(9, 9) };
             given.SetPoints(points);
@@ -65,7 +65,7 @@ namespace Enterprise.Tests.Aldeno
             Assert.Equal(routed.Points, routed.Path.PathPoints);
             Assert.Same(points, given.Points);
             Assert.Equal(new[] { new PointF(1, 1), new PointF(9, 9) }, given.Path.PathPoints);
-            Assert.Equal(2, lines.Count);
+            Assert.Equal(2, lines.Values.Count);
         }
 
         [Fact]

@@ -29,8 +29,8 @@ namespace Enterprise.Tests.Aldeno
         public void LinksAndTheirEndsRoundTrip()
         {
             Link link = new Link { AllowMove = false, Selected = true, LineJoin = LineJoin.Bevel, Interaction = UserInteraction.Move, ZOrder = 4 };
-            link.Start = new Origin(new PointF(1.5f, 2)) { Marker = new MarkerBase(), AllowMove = false };
-            link.End = new Origin(new PointF(30, 40));
+            link.Start = new Origin { Location = new PointF(1.5f, 2), Marker = new MarkerBase(), AllowMove = false };
+            link.End = new Origin { Location = new PointF(30, 40) };
 
             Link back = RoundTrip(link, typeof(Link), new LinkSerialize(), typeof(Origin), new OriginSerialize());
 
@@ -54,7 +54,7 @@ namespace Enterprise.Tests.Aldeno
             Model model = new Model { Route = new Route() };
             Lines back = RoundTrip(new Lines(model), typeof(Lines), new ElementsSerialize<Line>());
             Assert.NotNull(back.Model.Route);
-            Assert.Equal(0, back.Count);
+            Assert.Equal(0, back.Values.Count);
 
             Flowchart flowchart = new Flowchart { Orientation = (FlowchartOrientation)1, Spacing = new SizeF(20.5f, 30) };
             Flowchart chart = RoundTrip(flowchart, typeof(Flowchart), new FlowchartSerialize());

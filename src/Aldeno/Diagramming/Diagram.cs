@@ -36,15 +36,21 @@ namespace Aldeno.Diagramming
         {
             foreach (Connector connector in _connectors)
             {
-                Attach(connector.Start, connector.End.Location);
-                Attach(connector.End, connector.Start.Location);
+                Attach(connector.Start, connector.End);
+                Attach(connector.End, connector.Start);
                 connector.CalculateRoute();
                 connector.DrawPath();
             }
         }
 
-        private static void Attach(Origin origin, PointF towards)
+        /// <summary>
+        /// A shape end goes where the line to the other end (or the other end's shape centre)
+        /// leaves the shape.
+        /// </summary>
+        private static void Attach(Origin origin, Origin other)
         {
+            RectangleF bounds = other.Shape == null ? RectangleF.Empty : other.Shape.Bounds;
+            PointF towards = other.Shape == null ? other.Location : new PointF(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
             if (origin.Port != null)
                 origin.Location = origin.Port.Location;
             else if (origin.Shape != null)
@@ -98,11 +104,6 @@ namespace Aldeno.Diagramming
         public ElementList(bool unique)
         {
             _unique = unique;
-        }
-
-        public int Count
-        {
-            get { return _elements.Count; }
         }
 
         public void Add(Element element)

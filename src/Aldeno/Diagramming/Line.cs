@@ -229,15 +229,6 @@ namespace Aldeno.Diagramming
         private Shape _shape;
         private Port _port;
 
-        public Origin()
-        {
-        }
-
-        public Origin(PointF location)
-        {
-            _location = location;
-        }
-
         public PointF Location
         {
             get { return _location; }

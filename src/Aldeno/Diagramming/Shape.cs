@@ -137,10 +137,6 @@ namespace Aldeno.Diagramming
     {
         private Shape _parent;
 
-        public Port()
-        {
-        }
-
         public Port(Shape parent)
         {
             _parent = parent;

@@ -40,11 +40,6 @@ namespace Aldeno.Diagramming.Collections
             get { return Items; }
         }
 
-        public int Count
-        {
-            get { return Items.Count; }
-        }
-
         public void Add(T element)
         {
             ElementInsert(element);
