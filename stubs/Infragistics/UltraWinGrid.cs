@@ -18,6 +18,7 @@ namespace Infragistics.Win.UltraWinGrid
         private object _dataSource;
         private string _dataMember = "";
         private readonly UltraGridLayout _layout;
+        private readonly Label _footer = new Label { Name = "lblSummaries", Dock = DockStyle.Bottom, Visible = false };
 
         public UltraGridBase()
         {
@@ -82,6 +83,26 @@ namespace Infragistics.Win.UltraWinGrid
                 DataTable table = Table;
                 return table == null ? null : table.DefaultView;
             }
+        }
+
+        /// <summary>
+        /// The summaries' footer line sits under the grid, in the grid's parent.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            _footer.Parent = Parent;
+        }
+
+        /// <summary>
+        /// Each paint shows the summaries of band 0 over the bound rows, so the line follows the
+        /// rows; a change of the summaries repaints the grid.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            _footer.Text = Table == null ? "" : _layout.Bands[0].Summaries.GetText(Table, View.RowFilter);
+            _footer.Visible = _footer.Text.Length > 0;
         }
 
         private void Bind()
@@ -266,13 +287,14 @@ namespace Infragistics.Win.UltraWinGrid
     public class UltraGridBand
     {
         private readonly ColumnsCollection _columns;
-        private readonly SummarySettingsCollection _summaries = new SummarySettingsCollection();
+        private readonly SummarySettingsCollection _summaries;
         private readonly List<DataRow> _newRows = new List<DataRow>();
 
         internal UltraGridBand(UltraGridBase grid)
         {
             Grid = grid;
             _columns = new ColumnsCollection(this);
+            _summaries = new SummarySettingsCollection(grid);
         }
 
         internal UltraGridBase Grid { get; private set; }
@@ -541,6 +563,12 @@ namespace Infragistics.Win.UltraWinGrid
     public class SummarySettingsCollection
     {
         private readonly List<SummarySettings> _list = new List<SummarySettings>();
+        private readonly UltraGridBase _grid;
+
+        internal SummarySettingsCollection(UltraGridBase grid)
+        {
+            _grid = grid;
+        }
 
         public SummarySettings this[string key]
         {
@@ -554,8 +582,9 @@ namespace Infragistics.Win.UltraWinGrid
 
         public SummarySettings Add(string key, string formula)
         {
-            SummarySettings summary = new SummarySettings(key);
+            SummarySettings summary = new SummarySettings(key, _grid);
             _list.Add(summary);
+            _grid.Invalidate();
             return summary;
         }
 
@@ -570,22 +599,72 @@ namespace Infragistics.Win.UltraWinGrid
         public void Clear()
         {
             _list.Clear();
+            _grid.Invalidate();
+        }
+
+        /// <summary>
+        /// One line: each summary's value over the table's rows that pass the filter.
+        /// </summary>
+        internal string GetText(DataTable table, string filter)
+        {
+            List<string> texts = new List<string>();
+            foreach (SummarySettings summary in _list)
+            {
+                if (summary.SourceColumn != null)
+                    texts.Add(summary.GetText(table, filter));
+            }
+            return string.Join("    ", texts.ToArray());
         }
     }
 
     public class SummarySettings
     {
-        internal SummarySettings(string key)
+        private static readonly string[] Aggregates = { "Count", "Sum", "Avg", "Min", "Max" };
+        private readonly UltraGridBase _grid;
+        private SummaryType _summaryType;
+        private string _displayFormat = "";
+
+        internal SummarySettings(string key, UltraGridBase grid)
         {
             Key = key;
-            DisplayFormat = "";
+            _grid = grid;
         }
 
         public string Key { get; private set; }
         public UltraGridColumn SourceColumn { get; set; }
-        public SummaryType SummaryType { get; set; }
-        public string DisplayFormat { get; set; }
         public SummaryPosition SummaryPosition { get; set; }
+
+        public SummaryType SummaryType
+        {
+            get { return _summaryType; }
+            set { _summaryType = value; _grid.Invalidate(); }
+        }
+
+        /// <summary>
+        /// The text of the value, such as "合计 {0}"; empty shows the column and the summary type.
+        /// </summary>
+        public string DisplayFormat
+        {
+            get { return _displayFormat; }
+            set { _displayFormat = value; _grid.Invalidate(); }
+        }
+
+        /// <summary>
+        /// The value is left empty when the summary doesn't apply to the column, such as a sum of
+        /// texts.
+        /// </summary>
+        internal string GetText(DataTable table, string filter)
+        {
+            object value = null;
+            try
+            {
+                value = table.Compute(Aggregates[(int)_summaryType] + "([" + SourceColumn.Key + "])", filter);
+            }
+            catch (DataException)
+            {
+            }
+            return string.Format(_displayFormat.Length > 0 ? _displayFormat : SourceColumn.Header.Caption + " " + _summaryType + " = {0}", value);
+        }
     }
 
     /// <summary>

@@ -50,6 +50,11 @@ namespace Enterprise.Tests.CoreBpm
             update.InitPanel(PanelType.UpdatePanel, Fields<EditField>(), new List<DBField> { new DBField { NAME = "f_textbox" } });
             Assert.Equal(InputTypes(insert), InputTypes(update));
             Assert.Equal(new[] { false, true, true, true, true, true }, update.Field_InputControl.Values.Select(c => c.Enabled));
+
+            // A field with no name gets no input, and the panel holds only the other two rows.
+            CoreControlLayout nameless = new CoreControlLayout();
+            nameless.InitPanel(PanelType.InsertPanel, new[] { "CITY", "", "ZIP" }.Select(n => new AddField { NAME = n, ControlType = "TextBox" }).ToArray(), null);
+            Assert.Equal(26 * 2, nameless.ContentHeight);
         }
 
         [Fact]
@@ -74,6 +79,7 @@ namespace Enterprise.Tests.CoreBpm
             {
                 new AddField { NAME = "NAME", TEXT = "名称", ControlType = "TextBox", NULLABLE = "N", DATA_LEN = "20" },
                 new AddField { NAME = "NAME2", TEXT = "名称", ControlType = "TextBox", NULLABLE = "Y" },
+                new AddField { NAME = "", TEXT = "无名", ControlType = "TextBox", NULLABLE = "N" },
                 new AddField { NAME = "BIRTH", TEXT = "生日", ControlType = "DateTime", NULLABLE = "N" },
             };
 

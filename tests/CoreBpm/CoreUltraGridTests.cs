@@ -202,10 +202,15 @@ namespace Enterprise.Tests.CoreBpm
         }
 
         [Fact]
-        public void TotalsBecomeSummariesOfBandZero()
+        public void TotalsOfTheChosenTableBecomeSummariesOfBandZero()
         {
+            DataSet data = new DataSet();
+            data.Tables.Add("Dept").Columns.Add("DNAME");
+            data.Tables.Add(_data.Tables["T"].Copy());
+            _grid.DataSource = data;
             TestSupport.AnswerModal(() => Setting("tsmTotal").PerformClick(), dialog =>
             {
+                TestSupport.Find<ComboBox>(dialog, "cmbTable").SelectedItem = "T";
                 CheckedListBox columns = TestSupport.Find<CheckedListBox>(dialog, "clbColumns");
                 columns.SetItemChecked(3, true);
                 columns.SelectedIndex = 3;
@@ -215,6 +220,8 @@ namespace Enterprise.Tests.CoreBpm
 
             SummarySettings summary = Grid.DisplayLayout.Bands[0].Summaries["AMT"];
             Assert.Equal(SummaryType.Sum, summary.SummaryType);
+            Application.DoEvents();
+            Assert.Equal("AMT Sum = 3.75", TestSupport.Find<Label>(_form, "lblSummaries").Text);
         }
 
         [Fact]

@@ -91,6 +91,16 @@ namespace Enterprise.Tests.CoreBpm
             Assert.Equal(new[] { RuleType.Regex, RuleType.MaxLength }, result.verifyRules.Select(r => r.ruleType).ToArray());
 
             Assert.Same(verification, Edit(new VerificationEditor(), new TextBox(), verification, dialog => Click(dialog, "btnCancel")));
+            Assert.Null(Edit(new VerificationEditor(), new TextBox(), verification, dialog =>
+            {
+                ListBox rules = TestSupport.Find<ListBox>(dialog, "lstItems");
+                while (rules.Items.Count > 0)
+                {
+                    rules.SelectedIndex = 0;
+                    Click(dialog, "btnRemove");
+                }
+                Click(dialog, "btnOK");
+            }));
         }
 
         [Fact]

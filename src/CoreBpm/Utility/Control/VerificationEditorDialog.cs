@@ -22,6 +22,9 @@ namespace CoreBpm.Utility.Control
             {
                 verifiCation = new Verification();
                 verifiCation.verifyRules = GetItems<VerifyRule>();
+                // 没有规则时为 null，编辑器据此清空属性
+                if (verifiCation.verifyRules.Count == 0)
+                    verifiCation.verifyRules = null;
             }
             base.OnFormClosed(e);
         }

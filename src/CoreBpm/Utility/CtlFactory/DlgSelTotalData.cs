@@ -7,13 +7,15 @@ using Infragistics.Win.UltraWinGrid;
 namespace CoreBpm.Utility.CtlFactory
 {
     /// <summary>
-    /// 选择统计：勾选要统计的列，并为选中的列选择统计方式
+    /// 选择统计：选一张表，勾选要统计的列，并为选中的列选择统计方式
     /// </summary>
     public class DlgSelTotalData : Form
     {
         private Dictionary<string, SummaryType> _types = new Dictionary<string, SummaryType>();
         private List<GridTotalProperty> _gridTotalsProperty = new List<GridTotalProperty>();
         private bool _isChanged;
+        private DataSet _dataSource;
+        private ComboBox cmbTable;
         private CheckedListBox clbColumns;
         private ComboBox cmbType;
         private Button btnOK;
@@ -28,17 +30,26 @@ namespace CoreBpm.Utility.CtlFactory
 
         private void InitializeComponent()
         {
+            this.cmbTable = new ComboBox();
             this.clbColumns = new CheckedListBox();
             this.cmbType = new ComboBox();
             this.btnOK = new Button();
             this.btnCancel = new Button();
             this.SuspendLayout();
             // 
+            // cmbTable
+            // 
+            this.cmbTable.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbTable.Location = new System.Drawing.Point(8, 8);
+            this.cmbTable.Name = "cmbTable";
+            this.cmbTable.Size = new System.Drawing.Size(260, 20);
+            this.cmbTable.SelectedIndexChanged += new EventHandler(this.cmbTable_SelectedIndexChanged);
+            // 
             // clbColumns
             // 
-            this.clbColumns.Location = new System.Drawing.Point(8, 8);
+            this.clbColumns.Location = new System.Drawing.Point(8, 36);
             this.clbColumns.Name = "clbColumns";
-            this.clbColumns.Size = new System.Drawing.Size(260, 200);
+            this.clbColumns.Size = new System.Drawing.Size(260, 172);
             this.clbColumns.SelectedIndexChanged += new EventHandler(this.clbColumns_SelectedIndexChanged);
             // 
             // cmbType
@@ -70,6 +81,7 @@ namespace CoreBpm.Utility.CtlFactory
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(276, 275);
+            this.Controls.Add(this.cmbTable);
             this.Controls.Add(this.clbColumns);
             this.Controls.Add(this.cmbType);
             this.Controls.Add(this.btnOK);
@@ -84,17 +96,20 @@ namespace CoreBpm.Utility.CtlFactory
         }
 
         /// <summary>
-        /// 列取自第一张表
+        /// 列取自所选的表，起初为第一张表
         /// </summary>
         public DataSet DataSource
         {
             set
             {
+                _dataSource = value;
+                cmbTable.Items.Clear();
                 clbColumns.Items.Clear();
-                if (value == null || value.Tables.Count == 0) return;
-                foreach (DataColumn column in value.Tables[0].Columns)
-                    clbColumns.Items.Add(column.ColumnName);
-                ShowTotals();
+                if (value == null) return;
+                foreach (DataTable table in value.Tables)
+                    cmbTable.Items.Add(table.TableName);
+                if (cmbTable.Items.Count > 0)
+                    cmbTable.SelectedIndex = 0;
             }
         }
 
@@ -131,6 +146,14 @@ namespace CoreBpm.Utility.CtlFactory
                 if (index >= 0)
                     clbColumns.SetItemChecked(index, true);
             }
+        }
+
+        private void cmbTable_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            clbColumns.Items.Clear();
+            foreach (DataColumn column in _dataSource.Tables[cmbTable.SelectedItem.ToString()].Columns)
+                clbColumns.Items.Add(column.ColumnName);
+            ShowTotals();
         }
 
         private void clbColumns_SelectedIndexChanged(object sender, EventArgs e)

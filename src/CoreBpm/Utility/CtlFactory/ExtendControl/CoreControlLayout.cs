@@ -513,19 +513,19 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             if (ptype == PanelType.InsertPanel)
             {
                 ctl = (Control)ctlFac.CreateCtl(fiedInfo, dbFiled, ptype);
-                insertElement.InputsName.Add(ctl.Name);
+                if (ctl != null) insertElement.InputsName.Add(ctl.Name);
                 return ctl;
             }
             else if (ptype == PanelType.UpdatePanel)
             {
                 ctl = (Control)ctlFac.CreateCtl(fiedInfo, dbFiled, ptype);
-                updateElement.InputsName.Add(ctl.Name);
+                if (ctl != null) updateElement.InputsName.Add(ctl.Name);
                 return ctl;
             }
             else
             {
                 ctl = (Control)ctlFac.CreateCtl(fiedInfo, dbFiled, ptype);
-                queryElement.InputNames.Add(ctl.Name);
+                if (ctl != null) queryElement.InputNames.Add(ctl.Name);
                 return ctl;
             }
             
