@@ -46,6 +46,14 @@ namespace Enterprise.Tests.Aldeno
             Draw(parent);
             Assert.Equal(Color.Blue.ToArgb(), Pixel(60, 60).ToArgb());
             Assert.True(_graphics.Transform.IsIdentity);
+
+            // The shadow covers the parent's outline and the child's, and nothing else.
+            _render.CurrentLayer = new Layer();
+            _graphics.TranslateTransform(100, 0);
+            _render.GetRenderer(parent).RenderShadow(parent, _graphics, _render);
+            Assert.Equal(Color.Gray.ToArgb(), Pixel(110, 10).ToArgb());
+            Assert.Equal(Color.Gray.ToArgb(), Pixel(160, 60).ToArgb());
+            Assert.Equal(0, Pixel(180, 20).A);
         }
 
         [Fact]

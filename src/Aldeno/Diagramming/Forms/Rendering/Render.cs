@@ -106,6 +106,31 @@ namespace Aldeno.Diagramming.Forms.Rendering
                 graphics.DrawPath(solid.CustomPen ?? pen, path);
         }
 
+        /// <summary>
+        /// The shadow: the solid's path filled with the layer's shadow colour, faint when the layer
+        /// has soft shadows. The caller places it by its transform.
+        /// </summary>
+        public override void RenderShadow(IRenderable element, Graphics graphics, Render render)
+        {
+            Solid solid = (Solid)element;
+            Layer layer = render.CurrentLayer;
+            if (!solid.DrawBackground) return;
+            Color color = render.AdjustColor(layer.ShadowColor, solid.BorderWidth, solid.Opacity);
+            if (layer.SoftShadows)
+            {
+                color = Color.FromArgb(10, color);
+                graphics.CompositingQuality = CompositingQuality.HighQuality;
+                graphics.SmoothingMode = SmoothingMode.HighQuality;
+            }
+            using (Brush brush = new SolidBrush(color))
+                graphics.FillPath(brush, solid.GetPath());
+            if (layer.SoftShadows)
+            {
+                graphics.CompositingQuality = render.CompositingQuality;
+                graphics.SmoothingMode = solid.SmoothingMode;
+            }
+        }
+
         public override void RenderAction(IRenderable element, Graphics graphics, ControlRender render)
         {
             using (Pen pen = new Pen(Color.Gray, 1) { DashStyle = DashStyle.Dash })
