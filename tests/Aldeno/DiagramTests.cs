@@ -77,6 +77,9 @@ namespace Enterprise.Tests.Aldeno
             list.Sort(new RenderListComparer());
             Assert.Equal(new[] { 3, 2, 2, 1 }, list.Select(e => e.ZOrder));
             Assert.Same(selected, list[2]);
+            RenderListComparer comparer = new RenderListComparer();
+            Assert.Equal(0, comparer.Compare(shapes[3], shapes[3]));
+            Assert.Equal(0, comparer.Compare(selected, new Shape { ZOrder = 2, Selected = true }));
         }
     }
 }

@@ -104,6 +104,16 @@ namespace Enterprise.Tests.CoreControlLibrary
         }
 
         [Fact]
+        public void AForeignObjectInTheXmlIsRefusedBeforeItIsBuilt()
+        {
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(ms, new Version(1, 2));
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<Root><Control><Value>" + Convert.ToBase64String(ms.ToArray()) + "</Value></Control></Root>");
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => ControlFactory.DeserializeCtrl(doc.DocumentElement));
+        }
+
+        [Fact]
         public void AValueThatDoesNotSerializeIsLeftOut()
         {
             Button source = new Button { Name = "b", Tag = new Label() };

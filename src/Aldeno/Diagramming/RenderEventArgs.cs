@@ -24,6 +24,7 @@ namespace Aldeno.Diagramming
         public bool Cancel
         {
             get { return _cancel; }
+            set { _cancel = value; }
         }
 
         public Rectangle RenderRectangle

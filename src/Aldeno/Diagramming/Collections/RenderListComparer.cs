@@ -26,10 +26,10 @@ namespace Aldeno.Diagramming.Collections
                 if (ey.ZOrder == ex.ZOrder)
                 {
 
-                    if (!selectableX.Selected && !selectableY.Selected) return 1;
+                    if (!selectableX.Selected && !selectableY.Selected) return 0;
                     if (selectableX.Selected && !selectableY.Selected) return 1;
                     if (selectableY.Selected && !selectableX.Selected) return -1;
-                    if (selectableX.Selected && selectableX.Selected) return 1;
+                    if (selectableX.Selected && selectableY.Selected) return 0;
                 }
             }
 

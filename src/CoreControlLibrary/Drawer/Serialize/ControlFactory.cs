@@ -3,7 +3,9 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.IO;
 using System.Xml;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -153,6 +155,7 @@ namespace CoreControlLibrary.Drawer.Serialize
             catch (Exception ex)
             {
                 Trace.WriteLine(ex.Message);
+                throw;
             }
         }
 
@@ -245,6 +248,7 @@ namespace CoreControlLibrary.Drawer.Serialize
             XmlDocument doc = new XmlDocument();
             doc.Load(fileName);
             BinaryFormatter bFormat = new BinaryFormatter();
+            bFormat.Binder = new CBFormCtrlBinder();
             foreach (XmlNode kid in doc.DocumentElement.SelectNodes("Ctrl"))
             {
                 Stream stream = new MemoryStream(Convert.FromBase64String(kid.SelectSingleNode("Value").InnerText));
@@ -282,6 +286,7 @@ namespace CoreControlLibrary.Drawer.Serialize
                     //格式化
                     MemoryStream ms = new MemoryStream(buffer);
                     BinaryFormatter bFormat = new BinaryFormatter();
+                    bFormat.Binder = new CBFormCtrlBinder();
                     CBFormCtrls ctrlItemCollection = bFormat.Deserialize(ms) as CBFormCtrls;
                     ms.Close();
 
@@ -311,6 +316,7 @@ namespace CoreControlLibrary.Drawer.Serialize
                 {
                     MemoryStream ms = new MemoryStream(buffer);
                     BinaryFormatter bFormat = new BinaryFormatter();
+                    bFormat.Binder = new CBFormCtrlBinder();
                     CBFormCtrlItem ctrlItem = bFormat.Deserialize(ms) as CBFormCtrlItem;
                     ms.Close();
                     object obj = ControlFactory.CreateControl(ctrlItem.CtrlName, ctrlItem.PartialName);
@@ -331,6 +337,7 @@ namespace CoreControlLibrary.Drawer.Serialize
                 return null; 
             MemoryStream ms = null;
             BinaryFormatter bFormat = new BinaryFormatter();
+            bFormat.Binder = new CBFormCtrlBinder();
             try
             { 
                 ms = new MemoryStream(serializedObject);
@@ -453,6 +460,25 @@ namespace CoreControlLibrary.Drawer.Serialize
     }
 
     #region Serializable数据结构定义
+    /// <summary>
+    /// 反序列化只接受控件属性集合及可记录的属性值类型，其它类型不构造
+    /// </summary>
+    internal sealed class CBFormCtrlBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            Type item = type;
+            while (item != null && item.IsArray) item = item.GetElementType();
+            if (item == null || !(item.IsPrimitive || item.IsEnum || item == typeof(string) || item == typeof(decimal) || item == typeof(DateTime) || item == typeof(object)
+                || item == typeof(CBFormCtrls) || item == typeof(CBFormCtrlItem) || item == typeof(ArrayList) || item == typeof(Hashtable)
+                || (item.IsValueType && (item.Assembly == typeof(Point).Assembly || item.Assembly == typeof(Control).Assembly))
+                || item == typeof(Font) || typeof(Image).IsAssignableFrom(item) || item == typeof(Icon) || item == typeof(Cursor)))
+                throw new SerializationException("Type not allowed: " + typeName);
+            return type;
+        }
+    }
+
     /// <summary>
     /// 控件-属性对儿
     /// </summary>

@@ -26,6 +26,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
                 // Intersect keeps any clip already set by the caller, so a nested shape can only
                 // narrow the visible area.
                 graphics.SetClip(clip, System.Drawing.Drawing2D.CombineMode.Intersect);
+                clip.Dispose();
             }
 
             if (complexShape.Children != null)
@@ -45,7 +46,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
             }
 
             //Unclip
-            if (complexShape.Clip) graphics.Clip = saveClip;
+            if (complexShape.Clip) { graphics.Clip = saveClip; saveClip.Dispose(); }
 
         }
 
@@ -67,6 +68,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
                 Region clip = new Region(complexShape.GetPath());
                 saveClip = graphics.Clip;
                 graphics.SetClip(clip, System.Drawing.Drawing2D.CombineMode.Intersect);
+                clip.Dispose();
             }
 
             if (complexShape.Children != null)
@@ -81,7 +83,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
             }
 
             //Unclip
-            if (complexShape.Clip) graphics.Clip = saveClip;
+            if (complexShape.Clip) { graphics.Clip = saveClip; saveClip.Dispose(); }
 
         }
 
@@ -103,6 +105,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
                 Region clip = new Region(complexShape.GetPath());
                 saveClip = graphics.Clip;
                 graphics.SetClip(clip, System.Drawing.Drawing2D.CombineMode.Intersect);
+                clip.Dispose();
             }
 
             if (complexShape.Children != null)
@@ -117,7 +120,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
             }
 
             //Unclip
-            if (complexShape.Clip) graphics.Clip = saveClip;
+            if (complexShape.Clip) { graphics.Clip = saveClip; saveClip.Dispose(); }
 
         }
     }

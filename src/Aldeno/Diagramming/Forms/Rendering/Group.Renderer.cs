@@ -70,6 +70,9 @@ namespace Aldeno.Diagramming.Forms.Rendering
             // Restores the caller's smoothing mode so shapes drawn after this one are not
             // affected.
             graphics.SmoothingMode = save;
+            pen.Dispose();
+            brush.Dispose();
+            path.Dispose();
         }
         #endregion
     }

@@ -24,6 +24,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
             {
                 brush = new SolidBrush(render.AdjustColor(marker.BackColor, 0, marker.Opacity));
                 graphics.FillPath(brush, marker.GetPath());
+                brush.Dispose();
             }
 
             base.RenderElement(element, graphics, render);
@@ -70,6 +71,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
                 }
 
                 graphics.FillPath(brush, marker.GetPath());
+                brush.Dispose();
 
                 if (layer.SoftShadows)
                 {

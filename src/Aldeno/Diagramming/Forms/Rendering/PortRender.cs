@@ -90,11 +90,13 @@ namespace Aldeno.Diagramming.Forms.Rendering
                         brush = new LinearGradientBrush(new RectangleF(0, 0, port.Bounds.Width, port.Bounds.Height), render.AdjustColor(port.BackColor, 0F, port.Opacity), render.AdjustColor(port.GradientColor, 0F, port.Opacity), port.GradientMode);
                         brush.GammaCorrection = true;
                         graphics.FillPath(brush, path);
+                        brush.Dispose();
                     }
                     else
                     {
                         solidBrush = new SolidBrush(render.AdjustColor(port.BackColor, 0F, port.Opacity));
                         graphics.FillPath(solidBrush, path);
+                        solidBrush.Dispose();
                     }
                 }
                 else
@@ -123,6 +125,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
             //Draw the path
             graphics.SmoothingMode = port.SmoothingMode;
             graphics.DrawPath(pen, path);
+            if (port.CustomPen == null) pen.Dispose();
 
         }
     }

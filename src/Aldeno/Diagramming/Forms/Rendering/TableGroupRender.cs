@@ -21,6 +21,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
 			SolidBrush backBrush = new SolidBrush(render.AdjustColor(item.Backcolor, 1,opacity));
 			backBrush.Color = Color.FromArgb(backBrush.Color.A / 2, backBrush.Color);
 			graphics.FillRectangle(backBrush, item.Rectangle);
+			backBrush.Dispose();
 
 			#region expand
 			SmoothingMode mode = graphics.SmoothingMode;
@@ -39,6 +40,8 @@ namespace Aldeno.Diagramming.Forms.Rendering
 			//draw cross
 			graphics.DrawLine(p, bounds.X + 2, bounds.Y + 5.5f, bounds.X + 9, bounds.Y + 5.5f);
 			if (!item.Expanded) graphics.DrawLine(p, bounds.X + 5.5f, bounds.Y + 2, bounds.X + 5.5f, bounds.Y + 9);
+			expandBrush.Dispose();
+			p.Dispose();
 			#endregion
 
 			//Draw text
@@ -50,6 +53,8 @@ namespace Aldeno.Diagramming.Forms.Rendering
 			format.LineAlignment = StringAlignment.Center;
 			format.FormatFlags = StringFormatFlags.NoWrap;
 			graphics.DrawString(item.Text, Aldeno.Diagramming.Forms.Singleton.Instance.GetFont(item.FontName, item.FontSize, item.FontStyle), backBrush, textBounds, format);
+			backBrush.Dispose();
+			format.Dispose();
 
 		}
 
