@@ -126,6 +126,14 @@ namespace Enterprise.Tests.CoreBpm
             Assert.Equal("v0", cache.Get("k0"));
             Assert.Null(cache.Get("k1"));
             Assert.Equal("v10", cache.Get("k10"));
+
+            LRUCache<string> shrunk = new LRUCache<string>(20);
+            for (int i = 0; i < 15; i++)
+                shrunk.Put("k" + i, "v" + i);
+            shrunk.Size = 10;
+            shrunk.Put("new", "v");
+            Assert.Null(shrunk.Get("k5"));
+            Assert.Equal("v6", shrunk.Get("k6"));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.ComponentModel.Design;
 using System.Linq;
 using System.Data;
 using System.Windows.Forms;
@@ -17,12 +18,13 @@ namespace Enterprise.Tests.CoreBpmUtility
             EditControl ec = new EditControl();
             ec.EidtFields = new[]
             {
-                new FieldInfo("NAME", "名称", FieldType.String),
+                new FieldInfo("NAME", "名称", FieldType.String) { DefaultValue = "d" },
                 new FieldInfo("AGE", "年龄", FieldType.Numeric) { MaxValue = 200, CustomFormat = "0.00" },
                 new FieldInfo("BIRTH", "生日", FieldType.DateTime) { CustomFormat = "yyyy-MM-dd" },
                 new FieldInfo("VALID", "有效", FieldType.Boolean),
                 new FieldInfo("KIND", "种类", FieldType.String) { Items = Kinds },
                 new FieldInfo("TAGS", "标签", FieldType.String) { Items = Kinds, ItemsType = ListControlType.CheckBoxList },
+                new FieldInfo("QTY", "数量", FieldType.Numeric) { CustomFormat = "0" },
             };
             ec.ReLoadUI();
             return ec;
@@ -32,9 +34,11 @@ namespace Enterprise.Tests.CoreBpmUtility
         public void BuildsInputsAndReadsTheirValuesByFieldName()
         {
             EditControl ec = NewEditControl();
+            Assert.Equal("d", TestSupport.Find<CTextBox>(ec, "ECL_NAME").Value);
             TestSupport.Find<CTextBox>(ec, "ECL_NAME").Value = "x";
             CNumericUpDown age = TestSupport.Find<CNumericUpDown>(ec, "ECL_AGE");
             Assert.Equal(2, age.DecimalPlaces);
+            Assert.Equal(0, TestSupport.Find<CNumericUpDown>(ec, "ECL_QTY").DecimalPlaces);
             age.Value = "150";
             TestSupport.Find<CDateTime>(ec, "ECL_BIRTH").Value = "2024-03-05";
             TestSupport.Find<CDropDownList>(ec, "ECL_VALID").Value = "1";
@@ -42,7 +46,7 @@ namespace Enterprise.Tests.CoreBpmUtility
             TestSupport.Find<CCheckBoxList>(ec, "ECL_TAGS").Value = "A,B";
 
             Hashtable values = ec.getControlValues();
-            Assert.Equal(6, values.Count);
+            Assert.Equal(7, values.Count);
             Assert.Equal("x", values["NAME"]);
             Assert.Equal("150", values["AGE"]);
             Assert.Equal("2024-03-05", values["BIRTH"]);
@@ -69,12 +73,28 @@ namespace Enterprise.Tests.CoreBpmUtility
             ec.ReLoadUI();
 
             ec.AddDataSource("T", source);
+            DataTable other = new DataTable("U");
+            other.Columns.Add("NOTE");
+            ec.AddDataSource("U", new BindingSource(other, null));
             source.Position = 1;
 
             Assert.Equal("second", TestSupport.Find<CTextBox>(ec, "ECL_NAME").Value);
             Assert.Equal("B", TestSupport.Find<CDropDownList>(ec, "ECL_KIND").Value);
             Assert.Equal("34", TestSupport.Find<CNumericUpDown>(ec, "ECL_AGE").Value);
             form.Dispose();
+        }
+
+        [Fact]
+        public void ADesignTimeRebuildReplacesTheHostsInputs()
+        {
+            DesignSurface surface = new DesignSurface();
+            surface.BeginLoad(typeof(UserControl));
+            IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+            EditControl ec = new EditControl { EidtFields = new[] { new FieldInfo("NAME", "名称", FieldType.String) } };
+            ec.DesignerHost = host;
+            ec.ReLoadUI();
+            ec.DesignerHost = host;
+            Assert.True(ec.Contains((Control)host.Container.Components["ECL_NAME"]));
         }
 
         [Fact]

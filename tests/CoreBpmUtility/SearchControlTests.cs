@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel.Design;
 using System.Windows.Forms;
 using CoreBpmUtility.ExtendControl;
 using CoreBpmUtility.ExtendControl.SearchControl;
@@ -14,7 +15,7 @@ namespace Enterprise.Tests.CoreBpmUtility
             SearchControl sc = new SearchControl { ShowSearch = true, ShowAddNew = true, ShowDelete = true };
             sc.SearchFields = new[]
             {
-                new FieldInfo("NAME", "名称", FieldType.String),
+                new FieldInfo("NAME", "名称", FieldType.String) { DefaultValue = "abc" },
                 new FieldInfo("VALID", "有效", FieldType.Boolean),
                 new FieldInfo("KIND", "种类", FieldType.String) { Items = kinds },
                 new FieldInfo("TAGS", "标签", FieldType.String) { Items = kinds, ItemsType = ListControlType.CheckBoxList },
@@ -22,7 +23,6 @@ namespace Enterprise.Tests.CoreBpmUtility
                 new FieldInfo("AGE", "年龄", FieldType.Numeric) { MaxValue = 120, DefaultValue = "18" },
             };
             sc.ReLoadUI();
-            TestSupport.Find<CTextBox>(sc, "SCL_NAME").Value = "abc";
             TestSupport.Find<CDropDownList>(sc, "SCL_VALID").Value = "1";
             TestSupport.Find<CDropDownList>(sc, "SCL_KIND").Value = "B";
             return sc;
@@ -67,6 +67,19 @@ namespace Enterprise.Tests.CoreBpmUtility
 
             TestSupport.Find<CCheckBoxList>(sc, "SCL_TAGS").Value = "A";
             Assert.Equal("VALID IN (@p0, @p1) AND KIND = @p2 AND TAGS IN (@p3)", sc.OutSQL);
+        }
+
+        [Fact]
+        public void ADesignTimeRebuildReplacesTheHostsInputs()
+        {
+            DesignSurface surface = new DesignSurface();
+            surface.BeginLoad(typeof(UserControl));
+            IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+            SearchControl sc = new SearchControl { SearchFields = new[] { new FieldInfo("NAME", "名称", FieldType.String) } };
+            sc.DesignerHost = host;
+            sc.ReLoadUI();
+            sc.DesignerHost = host;
+            Assert.True(sc.Contains((Control)host.Container.Components["SCL_NAME"]));
         }
 
         [Fact]

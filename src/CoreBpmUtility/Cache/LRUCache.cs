@@ -23,8 +23,8 @@ namespace CoreBpmUtility.Cache
         public int Size
         {
             get { return size; }
-            // A smaller Size does not evict anything. Eviction happens only in Put, for a new key,
-            // when Count equals size.
+            // A smaller Size does not evict anything at once. Eviction happens only in Put, for a
+            // new key, when Count has reached size, and then goes down to below size.
             set { size = value < 10 ? 10 : value; }
         }
 
@@ -42,7 +42,7 @@ namespace CoreBpmUtility.Cache
             }
             else
             {
-                if (list.Count == size)
+                while (list.Count >= size)
                 {
                     LinkedListNode<T> last = list.Last;
                     list.RemoveLast();

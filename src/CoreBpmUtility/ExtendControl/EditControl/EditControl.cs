@@ -171,6 +171,7 @@ namespace CoreBpmUtility.ExtendControl.EditControl
                 // the new host, then refills it. The panel must exist before ReLoadUI lays out
                 // fields.
                 _Host = value;
+                for (int i = this.Controls.Count - 1; i >= 0; i--) this.Controls[i].Dispose();
                 this.Controls.Clear();
                 InitDesigerHost();
                 ReLoadUI();
@@ -326,8 +327,8 @@ namespace CoreBpmUtility.ExtendControl.EditControl
                     {
                         int index = fiedInfo.CustomFormat.IndexOf('.');
                         // Decimal places are the characters after the first '.'. For example,
-                        // "0.00" gives 4 - 1 - 1 = 2.
-                        m_nuctl.DecimalPlaces = fiedInfo.CustomFormat.Length - index - 1;
+                        // "0.00" gives 4 - 1 - 1 = 2; a format without '.' gives 0.
+                        m_nuctl.DecimalPlaces = index < 0 ? 0 : fiedInfo.CustomFormat.Length - index - 1;
                     }
 
                     if (!string.IsNullOrEmpty(fiedInfo.DefaultValue)) m_nuctl.Value = fiedInfo.DefaultValue;
@@ -390,8 +391,8 @@ namespace CoreBpmUtility.ExtendControl.EditControl
                             m_txtctl.Multiline = true;
                             m_txtctl.ScrollBars = ScrollBars.Vertical;
                             m_txtctl.Height = 80;
-                            m_txtctl.Value = fiedInfo.DefaultValue;
                         }
+                        m_txtctl.Value = fiedInfo.DefaultValue;
 
                         ctlReturn = m_txtctl;
                     }
@@ -705,8 +706,10 @@ namespace CoreBpmUtility.ExtendControl.EditControl
                     {
                         TableKey = de.Key as string;
                         m_source = de.Value as BindingSource;
-                        // Binds the control's Value property to the column named by its FieldName.
-                        ctr.DataBindings.Add("Value", m_source, string.Format("{0}", ctl.FieldName));
+                        // Binds the control's Value property to the column named by its FieldName,
+                        // from the first table that has that column.
+                        if (ctr.DataBindings["Value"] == null && m_source.GetItemProperties(null).Find(ctl.FieldName, true) != null)
+                            ctr.DataBindings.Add("Value", m_source, string.Format("{0}", ctl.FieldName));
                     }
                 }
                 // Recursion reaches inputs nested in mainPanel and other containers.
@@ -851,6 +854,7 @@ namespace CoreBpmUtility.ExtendControl.EditControl
 
             // Cleared first so a null or empty field list leaves an empty panel. In that case the
             // previous column and row styles are kept.
+            for (int i = mainPanel.Controls.Count - 1; i >= 0; i--) mainPanel.Controls[i].Dispose();
             mainPanel.Controls.Clear();
           
             if (EidtFields == null) return;

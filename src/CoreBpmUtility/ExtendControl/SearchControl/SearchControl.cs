@@ -91,6 +91,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
             get { return _Host; }
             set {
                 _Host = value;
+                for (int i = Controls.Count - 1; i >= 0; i--) Controls[i].Dispose();
                 Controls.Clear();
                 InitDesigerHost();
                 ReLoadUI();
@@ -616,8 +617,8 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                             ctb.Multiline = true;
                             ctb.ScrollBars = ScrollBars.Vertical;
                             ctb.Height = 80;
-                            ctb.Value = fiedInfo.DefaultValue;
                         }
+                        ctb.Value = fiedInfo.DefaultValue;
                         control = ctb;
                     }
                     break;
@@ -680,6 +681,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
         /// </summary>
         private void InitPanel()
         {
+            for (int i = mainPanel.Controls.Count - 1; i >= 0; i--) mainPanel.Controls[i].Dispose();
             mainPanel.Controls.Clear();
             if (SearchFields == null) return;
             if (SearchFields.Length > 0)
