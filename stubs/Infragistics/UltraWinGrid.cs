@@ -330,6 +330,11 @@ namespace Infragistics.Win.UltraWinGrid
             return new UltraGridRow(this, row);
         }
 
+        internal void DropNewRow(DataRow row)
+        {
+            _newRows.Remove(row);
+        }
+
         internal void CommitNewRows()
         {
             foreach (DataRow row in _newRows)
@@ -702,6 +707,17 @@ namespace Infragistics.Win.UltraWinGrid
                 _row.Table.Rows.Add(_row);
             else
                 _row.EndEdit();
+        }
+
+        /// <summary>
+        /// Drops a row begun with AddNew, or undoes the open edit of a row of the table.
+        /// </summary>
+        public void CancelUpdate()
+        {
+            if (_row.RowState == DataRowState.Detached)
+                _band.DropNewRow(_row);
+            else
+                _row.CancelEdit();
         }
 
         public void Delete(bool displayPrompt)

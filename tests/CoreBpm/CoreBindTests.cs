@@ -28,7 +28,7 @@ namespace Enterprise.Tests.CoreBpm
             bind.SetVerification(code, Rules(regex));
             bind.SetVerification(other, Rules(custom));
 
-            name.Text = "ab"; age.Text = "10"; code.Text = "x12"; other.Text = "ok";
+            name.Text = "abc"; age.Text = "10"; code.Text = "x12"; other.Text = "ok";
             Assert.True(bind.Validate());
 
             name.Text = ""; age.Text = "abc"; code.Text = "xyz"; other.Text = "no";
@@ -38,7 +38,7 @@ namespace Enterprise.Tests.CoreBpm
             Assert.False(regex.IsValid);
             Assert.False(custom.IsValid);
 
-            name.Text = "abc"; age.Text = "1"; code.Text = "7"; other.Text = "ok";
+            name.Text = "abcd"; age.Text = "1"; code.Text = "7"; other.Text = "ok";
             Assert.False(bind.Validate());
             Assert.True(empty.IsValid);
             Assert.False(length.IsValid);

@@ -69,6 +69,16 @@ namespace Enterprise.Tests.CoreBpm
         }
 
         [Fact]
+        public void InputsStartWithTheirDefaultAndAnIntegerFormatHasNoDecimals()
+        {
+            CreateControl factory = new CreateControl();
+            CTextBox text = (CTextBox)factory.CreateCtl(new FieldInfo("NAME", "名称", FieldType.String) { DefaultValue = "d" }, new AddField { ControlType = "TextBox" }, PanelType.InsertPanel);
+            Assert.Equal("d", text.Value);
+            CNumericUpDown number = (CNumericUpDown)factory.CreateCtl(new FieldInfo("QTY", "数量", FieldType.Numeric) { CustomFormat = "0" }, new AddField { ControlType = "NumericUpDown" }, PanelType.InsertPanel);
+            Assert.Equal(0, number.DecimalPlaces);
+        }
+
+        [Fact]
         public void DesignTimeInputsAreNamedFromTheSettingsAndGetRules()
         {
             DesignSurface surface = new DesignSurface();
@@ -78,7 +88,7 @@ namespace Enterprise.Tests.CoreBpm
             AddField[] fields =
             {
                 new AddField { NAME = "NAME", TEXT = "名称", ControlType = "TextBox", NULLABLE = "N", DATA_LEN = "20" },
-                new AddField { NAME = "NAME2", TEXT = "名称", ControlType = "TextBox", NULLABLE = "Y" },
+                new AddField { NAME = "NAME2", TEXT = "名称", ControlType = "TextBox", NULLABLE = "Y", DATA_LEN = "10,2" },
                 new AddField { NAME = "", TEXT = "无名", ControlType = "TextBox", NULLABLE = "N" },
                 new AddField { NAME = "BIRTH", TEXT = "生日", ControlType = "DateTime", NULLABLE = "N" },
             };
@@ -95,7 +105,7 @@ namespace Enterprise.Tests.CoreBpm
             List<VerifyRule> rules = popup.coreBind.GetVerification(inputs[0]).verifyRules;
             Assert.Equal(new[] { RuleType.Empty, RuleType.MaxLength }, rules.Select(r => r.ruleType).ToArray());
             Assert.Equal(20, rules[1].Maxlength);
-            Assert.Empty(popup.coreBind.GetVerification(inputs[1]).verifyRules);
+            Assert.Equal(20, Assert.Single(popup.coreBind.GetVerification(inputs[1]).verifyRules).Maxlength);
             Assert.Null(popup.coreBind.GetVerification(inputs[2]));
         }
     }

@@ -91,6 +91,7 @@ namespace Enterprise.Tests.CoreBpm
             Assert.Equal(new[] { 0, 1, 2, 1, 80 }, new[] { back.OriginX, back.OriginY, back.SpanX, back.SpanY, back.Width });
             Assert.True(back.IsSummary);
             Assert.Equal(SummaryType.Sum, back.SummaryType);
+            Assert.Equal(2, _data.Tables["T"].Rows.Count);
             Assert.Equal("1.50", Grid.Rows[0].Cells["AMT"].Text);
             Assert.Equal(Color.FromArgb(255, 255, 192), Columns["NAME"].CellAppearance.BackColor);
             Assert.Equal(Color.White, Columns["AMT"].CellAppearance.BackColor);

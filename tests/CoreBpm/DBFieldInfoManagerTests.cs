@@ -102,15 +102,17 @@ namespace Enterprise.Tests.CoreBpm
             ComboBox choices = new ComboBox { Name = "cmbb_Choice" };
             choices.Items.AddRange(new object[] { "x", "y" });
             Bitmap picture = new Bitmap(4, 4);
+            PictureBox pictureBox = new PictureBox { Name = "pctb_Pic", BackgroundImage = new Bitmap(2, 2) };
             form.Controls.AddRange(new Control[]
             {
-                new TextBox { Name = "txt_Name" }, new CheckBox { Name = "chk_Flag" }, kinds, choices, new DateTimePicker { Name = "dtp_Day" },
-                new MaskedTextBox { Name = "msktxt_Count", Text = "7" }, new PictureBox { Name = "pctb_Pic", BackgroundImage = picture }, NewMenuGrid(),
+                new TextBox { Name = "txt_Name" }, new CheckBox { Name = "chk_Flag" }, kinds, choices, new CDateTime { Name = "dtp_Day" },
+                new MaskedTextBox { Name = "msktxt_Count", Text = "1" }, pictureBox, NewMenuGrid(),
             });
-            Sample sample = new Sample { Name = "n", Flag = true, Kind = TemplateType.TwoTableEditForLR, Choice = "y", Day = new DateTime(2024, 5, 6), MenuInfos = new List<MenuInfo> { new MenuInfo { ID = "m1", Caption = "菜单", Check = true, SqlID = { { "a", "1" } } } } };
+            Sample sample = new Sample { Name = "n", Flag = true, Kind = TemplateType.TwoTableEditForLR, Choice = "y", Day = new DateTime(2024, 5, 6), Count = 7, Pic = DBFieldInfoManager.ImageToByteArray(picture), MenuInfos = new List<MenuInfo> { new MenuInfo { ID = "m1", Caption = "菜单", Check = true, SqlID = { { "a", "1" } } } } };
 
-            DBFieldInfoManager.ObjcetToForm(sample, form);
-            Sample back = DBFieldInfoManager.FormToObject(new Sample { MenuInfos = new List<MenuInfo>() }, form);
+            Assert.Null(TestSupport.CloseMessageBox(() => DBFieldInfoManager.ObjcetToForm(sample, form)));
+            Sample back = null;
+            Assert.Null(TestSupport.CloseMessageBox(() => back = DBFieldInfoManager.FormToObject(new Sample { MenuInfos = new List<MenuInfo>() }, form)));
 
             Assert.Equal("n", back.Name);
             Assert.True(back.Flag);
@@ -123,6 +125,12 @@ namespace Enterprise.Tests.CoreBpm
             Assert.Equal("菜单", menu.Caption);
             Assert.True(menu.Check);
             Assert.Equal("1", menu.SqlID["a"]);
+
+            pictureBox.BackgroundImage = null;
+            Sample cleared = null;
+            TestSupport.CloseMessageBox(() => cleared = DBFieldInfoManager.FormToObject(new Sample { MenuInfos = new List<MenuInfo>() }, form));
+            Assert.Null(cleared.Pic);
+            Assert.Single(cleared.MenuInfos);
         }
 
         [Fact]

@@ -91,7 +91,9 @@ namespace Enterprise.Tests.CoreBpm
         {
             Bitmap bitmap = new Bitmap(3, 2);
             bitmap.SetPixel(1, 1, Color.Red);
-            Bitmap back = CoreConvert.BytesToBmp(CoreConvert.BmpToBytes(bitmap));
+            byte[] png = CoreConvert.BmpToBytes(bitmap);
+            Assert.Equal(0x82, png[png.Length - 1]);
+            Bitmap back = CoreConvert.BytesToBmp(png);
             Assert.Equal(new Size(3, 2), back.Size);
             Assert.Equal(Color.Red.ToArgb(), back.GetPixel(1, 1).ToArgb());
             Assert.Equal("text 文字", CoreConvert.BytesToString(CoreConvert.StringToBytes("text 文字")));

@@ -76,6 +76,12 @@ namespace Enterprise.Tests.CoreBpm
             Assert.Equal(1, table.Rows.Count);
             Assert.Equal(DataRowState.Unchanged, table.Rows[0].RowState);
             Assert.Equal(new DateTime(2024, 1, 2), table.Rows[0]["DAY"]);
+            int filler = -1;
+            table.RowChanged += (sender, e) => filler = System.Threading.Thread.CurrentThread.ManagedThreadId;
+            System.Threading.Thread worker = new System.Threading.Thread(() => view.FillToGrid(new List<DataObjectCollection> { Row("a", new DateTime(2024, 1, 2)) }));
+            worker.Start();
+            for (DateTime end = DateTime.Now.AddSeconds(10); worker.IsAlive && DateTime.Now < end; ) Application.DoEvents();
+            Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, filler);
 
             DataObjectCollection inserted = new DataObjectCollection();
             inserted.Add(new DataObject { Name = "NAME", Value = "b" });

@@ -18,7 +18,7 @@ namespace CoreBpm.Utility
         {
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
-            byte[] bmpBytes = ms.GetBuffer();
+            byte[] bmpBytes = ms.ToArray();
             // The bitmap passed in is disposed here, so the caller must not use it afterwards.
             bmp.Dispose();
             ms.Close();

@@ -172,7 +172,7 @@ namespace CoreBpm.Utility
                         if (cs.Length > 0)
                         {
                             System.Windows.Forms.Control c = cs[0];
-                            object val = c.GetType().GetProperty("Value").GetValue(c, null);
+                            object val = c.GetType().GetProperty("Value", typeof(DateTime)).GetValue(c, null);
                             p.SetValue(t, val, null);
                         }
                     }
@@ -274,7 +274,7 @@ namespace CoreBpm.Utility
                             object val = c.GetType().GetProperty("BackgroundImage").GetValue(c, null);
                             // BackgroundImage has the static type Image, so the GIF overload is
                             // chosen even when the object is a Bitmap.
-                            byte[] ss = ImageToByteArray(val as System.Drawing.Image);
+                            byte[] ss = val == null ? null : ImageToByteArray(val as System.Drawing.Image);
                             p.SetValue(t, ss, null);
                         }
                     }
@@ -493,7 +493,7 @@ namespace CoreBpm.Utility
                             System.Windows.Forms.Control c = cs[0];
                             object val = p.GetValue(t, null);
                             // Dates are written through Value, as FormToObject reads them.
-                            c.GetType().GetProperty("Value").SetValue(c, val, null);
+                            c.GetType().GetProperty("Value", typeof(DateTime)).SetValue(c, val, null);
                         }
                     }
                     if (p.PropertyType.Name == "Boolean")
@@ -552,6 +552,28 @@ namespace CoreBpm.Utility
                             {
                                 c.GetType().GetProperty("SelectedItem").SetValue(c, val, null);
                             }
+                        }
+                    }
+                    else if (p.PropertyType.Name == "Int32" || p.PropertyType.Name == "Single")
+                    {
+                        ctlname = "msktxt_" + p.Name;
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
+                        if (cs.Length > 0)
+                        {
+                            System.Windows.Forms.Control c = cs[0];
+                            object val = Convert.ToString(p.GetValue(t, null));
+                            c.GetType().GetProperty("Text").SetValue(c, val, null);
+                        }
+                    }
+                    else if (p.PropertyType.Name == "Byte[]")
+                    {
+                        ctlname = "pctb_" + p.Name;
+                        System.Windows.Forms.Control[] cs = fm.Controls.Find(ctlname, true);
+                        if (cs.Length > 0)
+                        {
+                            System.Windows.Forms.Control c = cs[0];
+                            byte[] val = p.GetValue(t, null) as byte[];
+                            c.GetType().GetProperty("BackgroundImage").SetValue(c, val == null ? null : ByteArrayToImage(val), null);
                         }
                     }
                     else if (p.PropertyType.Name == "List`1" )

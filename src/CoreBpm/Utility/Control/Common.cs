@@ -105,9 +105,8 @@ namespace CoreBpm.Utility.Control
         public static System.Windows.Forms.Control AddControl(string controlName, string text, IDesignerHost host)
         {
             System.Windows.Forms.Control ctl = CoreControl.GetControl(controlName);
-            // ctl is used before the null check, so an unknown name throws here instead of the
-            // message below.
-            ctl = CreateControl(ctl.GetType(), text, host);
+            // An unknown name leaves ctl null, so the message below is thrown.
+            if (ctl != null) ctl = CreateControl(ctl.GetType(), text, host);
             
             if (ctl == null)
             {
@@ -160,9 +159,6 @@ namespace CoreBpm.Utility.Control
                     ctl.Text = text;
                 }
 
-            // 设置控件位置
-            ctl.Location = pctl.PointToClient(pt);
-
             // Tab控件添加默认标签页
             if (ctl.GetType().FullName.Equals(typeof(TabControl).FullName))
             {
@@ -179,6 +175,8 @@ namespace CoreBpm.Utility.Control
             {
                 pctl = (pctl as TabControl).SelectedTab;
             }
+            // 设置控件位置
+            ctl.Location = pctl.PointToClient(pt);
             // 将控件添加至父容器
             pctl.Controls.Add(ctl);
             // Selected so the new control has focus after insertion.

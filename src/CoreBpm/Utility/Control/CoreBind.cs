@@ -50,6 +50,7 @@ namespace CoreBpm.Utility.Control
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
+            this.components.Add(this._ErrorProvider);
         }
 
         #endregion
@@ -142,9 +143,9 @@ namespace CoreBpm.Utility.Control
                 else if (verifyRule.ruleType == RuleType.MaxLength)
                 {
 
-                    // Compares the trimmed length. With Maxlength 10, nine characters pass and ten
+                    // Compares the trimmed length. With Maxlength 10, ten characters pass and eleven
                     // fail.
-                    if (ctrl.Text.Trim().Length >= verifyRule.Maxlength)
+                    if (ctrl.Text.Trim().Length > verifyRule.Maxlength)
                     {
                         verifyRule.IsValid = false;
                     }

@@ -136,20 +136,21 @@ namespace CoreBpm.Utility.Control
         }
 
         /// <summary>
-        /// Label visibility decides the result, so anything that is not a label is reported as
-        /// CheckBox.
+        /// The caption type last set decides the result, Label by default, so it reads the same
+        /// before the control is shown; anything that is not a label is reported as CheckBox.
         /// </summary>
         public override enumCaptionType CaptionType
         {
             get
             {
-                if (label1.Visible)
+                if (base.CaptionType == enumCaptionType.Label)
                     return enumCaptionType.Label;
                 else
                     return enumCaptionType.CheckBox;
             }
             set
             {
+                base.CaptionType = value;
                 // A value other than Label or CheckBox leaves visibility as it was.
                 switch (value)
                 {

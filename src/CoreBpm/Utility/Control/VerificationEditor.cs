@@ -45,9 +45,7 @@ namespace CoreBpm.Utility.Control
                     }
                     else
                     { verif = (Verification)value; }
-                    VerificationEditorDialog colledit = new VerificationEditorDialog(verif);
-
-
+                    using (VerificationEditorDialog colledit = new VerificationEditorDialog(verif))
                     if (colledit.ShowDialog() == DialogResult.OK)
                     {
                         // With no rules, the property is cleared to null instead of keeping an

@@ -130,6 +130,9 @@ namespace CoreBpm.Utility.CtlFactory
             // band 0 column are ignored.
             set
             {
+                if (_hiddenColumn != null)
+                    foreach (string column in _hiddenColumn)
+                        if (ultraGrid1.DisplayLayout.Bands[0].Columns.Exists(column)) ultraGrid1.DisplayLayout.Bands[0].Columns[column].Hidden = false;
                 _hiddenColumn = value;
                 if (_hiddenColumn == null) return;
                 else
@@ -394,9 +397,10 @@ namespace CoreBpm.Utility.CtlFactory
                     }
 
                 }
-                // Adds a new row to the band and commits the grid's pending data. Any error is
-                // only shown in a message box.
-                ultraGrid1.DisplayLayout.Bands[iBand].AddNew();
+                // Starts a new row and cancels it at once, so only the grid's pending data is
+                // committed and no blank row reaches the data. Any error is only shown in a
+                // message box.
+                ultraGrid1.DisplayLayout.Bands[iBand].AddNew().CancelUpdate();
                 ultraGrid1.Update();
                 ultraGrid1.UpdateData();
             }
@@ -701,6 +705,7 @@ namespace CoreBpm.Utility.CtlFactory
                         CoreUltraGridChart1.DataSource = dc.ChartDataSource;
                         ultraTabControl1.Tabs[1].Selected = true;
                     }
+                    dc.Dispose();
                     break;
 
                 // On confirmation all band 0 summaries are replaced by the chosen ones, including
@@ -725,6 +730,7 @@ namespace CoreBpm.Utility.CtlFactory
                             ultraGrid1.DisplayLayout.Bands[0].Summaries.Add(p.Type, ultraGrid1.DisplayLayout.Bands[0].Columns[p.ColumnName]);
                         }
                     }
+                    df.Dispose();
                     break;
             }
         }
@@ -829,7 +835,7 @@ namespace CoreBpm.Utility.CtlFactory
             // When the list is empty it is filled from band 0's columns, with key, caption and
             // current width, and that snapshot is cached in the field.
             get {
-                if (this._columnWidth.Count <= 0)
+                if (this._columnWidth == null || this._columnWidth.Count <= 0)
                 {
                     this._columnWidth = new List<ColumnWidth>();
                     ColumnsCollection columns = ultraGrid1.DisplayLayout.Bands[0].Columns;
@@ -876,9 +882,9 @@ namespace CoreBpm.Utility.CtlFactory
             try
             {
                 ColumnsCollection columns = ultraGrid1.DisplayLayout.Bands[0].Columns;
-                // The ColumnWidth getter fills an empty list from the grid's current columns, so
-                // widths are matched here by position, not by name.
-                if (this.ColumnWidth != null)
+                // Widths that were set are matched here by position, not by name; with none set,
+                // the defaults by data type apply.
+                if (this._columnWidth != null && this._columnWidth.Count > 0)
                 {
                     for (int i = 0; i < columns.Count; i++)
                     {

@@ -32,7 +32,8 @@ namespace CoreBpm.Utility.View
                 // again.
                 if (System.IO.File.Exists(imagePath))
                 {
-                    imageList.Images.Add(strKey, System.Drawing.Image.FromFile(imagePath));
+                    using (System.Drawing.Image file = System.Drawing.Image.FromFile(imagePath))
+                        imageList.Images.Add(strKey, new System.Drawing.Bitmap(file));
                     // The image returned is the one taken from the list, not the loaded file
                     // image.
                     temp = imageList.Images[strKey];

@@ -127,10 +127,14 @@ namespace CoreBpm.Utility.View
                 // prefers InnerException for exceptions wrapped on the way back.
                 DataSet ds = ug.Invoke(dlg, ug) as DataSet;
 
-                // Clear empties every table in the DataSet, not only the one being refilled.
-                ds.Clear();
+                // The rows are replaced on the grid's thread too, since the grid is bound to them.
+                ug.Invoke((MethodInvoker)delegate
+                {
+                    // Clear empties every table in the DataSet, not only the one being refilled.
+                    ds.Clear();
 
-                FillDataToDataTable(ds, dbs);
+                    FillDataToDataTable(ds, dbs);
+                });
 
             }
             catch(Exception ex)

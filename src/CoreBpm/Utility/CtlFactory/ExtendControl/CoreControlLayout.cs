@@ -281,6 +281,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                             mainPanel.SetColumnSpan(ctl, xCol);
                             xRowControl++;
                             xColsControl = 0;
+                            xCol = 0;
                         }
                         else
                         {
@@ -406,9 +407,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                             if (!string.IsNullOrEmpty(aFields[i].DATA_LEN))
                             {
                                 int length = 20;
-                                // If DATA_LEN is not an integer, TryParse sets length to 0 rather
-                                // than keeping 20, so the rule then limits input to 0 characters.
-                                int.TryParse(aFields[i].DATA_LEN,out length);
+                                // If DATA_LEN is not an integer, such as precision with scale, the
+                                // limit stays at 20.
+                                if (!int.TryParse(aFields[i].DATA_LEN,out length)) length = 20;
                                 VerifyRule verfiyRule = new VerifyRule();
                                 verfiyRule.ruleType = RuleType.MaxLength;
                                 verfiyRule.Maxlength = length;
@@ -458,7 +459,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                             if (!string.IsNullOrEmpty(eFields[i].DATA_LEN))
                             {
                                 int length = 20;
-                                int.TryParse(eFields[i].DATA_LEN, out length);
+                                if (!int.TryParse(eFields[i].DATA_LEN, out length)) length = 20;
                                 VerifyRule verfiyRule = new VerifyRule();
                                 verfiyRule.ruleType = RuleType.MaxLength;
                                 verfiyRule.Maxlength = length;

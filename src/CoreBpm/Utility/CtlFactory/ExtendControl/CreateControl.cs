@@ -295,8 +295,8 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                     txt.ScrollBars = ScrollBars.Vertical;
                     // Multiline boxes get a fixed height of 80 so several lines show.
                     txt.Height = 80;
-                    txt.Value = fiedInfo.DefaultValue;
                 }
+                txt.Value = fiedInfo.DefaultValue;
                 ctl = txt;
             }
             return ctl;
@@ -322,9 +322,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             if (!string.IsNullOrEmpty(fiedInfo.CustomFormat))
             {
                 // Decimal places are the characters after the first dot, e.g. "0.00" gives 4 - 1 -
-                // 1 = 2. A format with no dot gives IndexOf -1 and so counts the whole length.
+                // 1 = 2. A format with no dot gives 0.
                 int pos = fiedInfo.CustomFormat.IndexOf(".");
-                tt.DecimalPlaces = fiedInfo.CustomFormat.Length - pos-1;
+                tt.DecimalPlaces = pos < 0 ? 0 : fiedInfo.CustomFormat.Length - pos-1;
             }
             if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
             {

@@ -45,7 +45,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl.CoreGridEditor
                     //取得当前编辑实例
                     CoreUltraGrid currentControl = (CoreUltraGrid)context.Instance;
                     //创建编辑器对话框
-                    CoreUltraGridColumnWidthEditorDialog dlg = new CoreUltraGridColumnWidthEditorDialog(currentControl.ColumnWidth);
+                    using (CoreUltraGridColumnWidthEditorDialog dlg = new CoreUltraGridColumnWidthEditorDialog(currentControl.ColumnWidth))
                     //弹出编辑器对话框
                     if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {

@@ -35,7 +35,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl.CoreGridEditor
                 {
                     // context.Instance must be a CoreUltraGrid or the cast throws.
                     CoreUltraGrid ccc = (CoreUltraGrid)context.Instance;
-                    CoreUltraGridEditorDialog dialog = new CoreUltraGridEditorDialog(ccc.GridLegend);
+                    using (CoreUltraGridEditorDialog dialog = new CoreUltraGridEditorDialog(ccc.GridLegend))
 
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
