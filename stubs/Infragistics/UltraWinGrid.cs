@@ -710,14 +710,11 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
-        /// Drops a row begun with AddNew, or undoes the open edit of a row of the table.
+        /// Drops a row begun with AddNew, so Update or UpdateData no longer adds it.
         /// </summary>
         public void CancelUpdate()
         {
-            if (_row.RowState == DataRowState.Detached)
-                _band.DropNewRow(_row);
-            else
-                _row.CancelEdit();
+            _band.DropNewRow(_row);
         }
 
         public void Delete(bool displayPrompt)

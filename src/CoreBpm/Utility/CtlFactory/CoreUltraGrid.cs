@@ -832,7 +832,7 @@ namespace CoreBpm.Utility.CtlFactory
         [System.ComponentModel.Browsable(true)]
         public List<ColumnWidth> ColumnWidth
         {
-            // When the list is empty it is filled from band 0's columns, with key, caption and
+            // When the list is null or empty it is filled from band 0's columns, with key, caption and
             // current width, and that snapshot is cached in the field.
             get {
                 if (this._columnWidth == null || this._columnWidth.Count <= 0)

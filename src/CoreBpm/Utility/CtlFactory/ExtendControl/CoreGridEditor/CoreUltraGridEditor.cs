@@ -36,7 +36,6 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl.CoreGridEditor
                     // context.Instance must be a CoreUltraGrid or the cast throws.
                     CoreUltraGrid ccc = (CoreUltraGrid)context.Instance;
                     using (CoreUltraGridEditorDialog dialog = new CoreUltraGridEditorDialog(ccc.GridLegend))
-
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
                         value = dialog.GridLegends;
