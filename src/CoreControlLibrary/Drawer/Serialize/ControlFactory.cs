@@ -28,7 +28,6 @@ namespace CoreControlLibrary.Drawer.Serialize
         {
             try
             {
-                object ctrl = null;
                 Type objType = null;
                 Assembly tempAssembly = Assembly.Load(ConvertInfragisticsNamespace(partialName));
                 if (tempAssembly != null)
@@ -38,9 +37,7 @@ namespace CoreControlLibrary.Drawer.Serialize
                     objType = Type.GetType(partialName + "." + ctrlName, true);//true抛出异常
                 }
                 //创建指定类型的实例
-                ctrl = Activator.CreateInstance(objType);
-                //返回调用控件
-                return ctrl;
+                return Activator.CreateInstance(objType);
             }
             catch (Exception ex)
 
@@ -188,11 +185,11 @@ namespace CoreControlLibrary.Drawer.Serialize
         public static void SerializeCtrls(Control ctrl, XmlNode node)
         {
             XmlElement ctrlsNode = node.OwnerDocument.CreateElement("Control");
-            CBFormCtrlItem ctrlItemCollection = new CBFormCtrlItem(ctrl);
+            CBFormCtrlItem ctrlItem = new CBFormCtrlItem(ctrl);
             //二进制格式化
             MemoryStream ms = new MemoryStream();
             BinaryFormatter bFormat = new BinaryFormatter();
-            bFormat.Serialize(ms, ctrlItemCollection);
+            bFormat.Serialize(ms, ctrlItem);
             ms.Seek(0, SeekOrigin.Begin);
             byte[] buffer = ms.ToArray();
             ms.Close();
@@ -215,12 +212,10 @@ namespace CoreControlLibrary.Drawer.Serialize
             BinaryFormatter bFormat = new BinaryFormatter();
             try
             {
-                byte[] buffer;
-                CBFormCtrlItem ctrlItemCollection = new CBFormCtrlItem(ctrl);
-                bFormat.Serialize(ms, ctrlItemCollection);
+                CBFormCtrlItem ctrlItem = new CBFormCtrlItem(ctrl);
+                bFormat.Serialize(ms, ctrlItem);
                 ms.Seek(0, SeekOrigin.Begin);
-                buffer = ms.ToArray();
-                return buffer;
+                return ms.ToArray();
             }
             catch (Exception err)
             {
@@ -242,9 +237,9 @@ namespace CoreControlLibrary.Drawer.Serialize
         /// <param name="fileName">控件集合，序列化文件</param>
         public static void DeserializeCtrlsFromFile(Control.ControlCollection ctrls, String fileName)
         {
-            object orgCtrl = ctrls[0];
+            Control orgCtrl = ctrls[0];
             ctrls.Clear();
-            ctrls.Add(orgCtrl as Control);
+            ctrls.Add(orgCtrl);
             XmlDocument doc = new XmlDocument();
             doc.Load(fileName);
             BinaryFormatter bFormat = new BinaryFormatter();
@@ -271,9 +266,9 @@ namespace CoreControlLibrary.Drawer.Serialize
         public static void DeserializeCtrls(Control.ControlCollection ctrls, XmlNode root)
         {
             XmlNodeList nodes = root.SelectNodes("Controls");
-            object orgCtrl = ctrls[0];
+            Control orgCtrl = ctrls[0];
             ctrls.Clear();
-            ctrls.Add(orgCtrl as Control);
+            ctrls.Add(orgCtrl);
 
 
              
@@ -391,9 +386,9 @@ namespace CoreControlLibrary.Drawer.Serialize
         /// <param name="ctrl">控件</param>
         public static object CloneCtrl(object ctrl)
         {
-            CBFormCtrlItem gbControlObj = new CBFormCtrlItem(ctrl);
-            object newCtrl = ControlFactory.CreateControl(gbControlObj.CtrlName, gbControlObj.PartialName);
-            ControlFactory.SetControlProperties(newCtrl, gbControlObj.PropertyList);
+            CBFormCtrlItem ctrlItem = new CBFormCtrlItem(ctrl);
+            object newCtrl = ControlFactory.CreateControl(ctrlItem.CtrlName, ctrlItem.PartialName);
+            ControlFactory.SetControlProperties(newCtrl, ctrlItem.PropertyList);
             return newCtrl;
         }
         /// <summary>
@@ -402,9 +397,9 @@ namespace CoreControlLibrary.Drawer.Serialize
         /// <param name="ctrl"></param>
         public static void CopyCtrl2ClipBoard(object ctrl)
         {
-            CBFormCtrlItem gbControlObj = new CBFormCtrlItem(ctrl);
+            CBFormCtrlItem ctrlItem = new CBFormCtrlItem(ctrl);
             IDataObject iData = new DataObject();
-            iData.SetData(CBFormCtrlItem.Format.Name, true, gbControlObj);
+            iData.SetData(CBFormCtrlItem.Format.Name, true, ctrlItem);
             Clipboard.SetDataObject(iData, false);
         }
 
@@ -417,9 +412,9 @@ namespace CoreControlLibrary.Drawer.Serialize
             IDataObject iData = Clipboard.GetDataObject();
             if (iData.GetDataPresent(CBFormCtrlItem.Format.Name))
             {
-                CBFormCtrlItem gbControlObj = iData.GetData(CBFormCtrlItem.Format.Name) as CBFormCtrlItem;
-                newCtrl = ControlFactory.CreateControl(gbControlObj.CtrlName, gbControlObj.PartialName);
-                ControlFactory.SetControlProperties(newCtrl, gbControlObj.PropertyList);
+                CBFormCtrlItem ctrlItem = iData.GetData(CBFormCtrlItem.Format.Name) as CBFormCtrlItem;
+                newCtrl = ControlFactory.CreateControl(ctrlItem.CtrlName, ctrlItem.PartialName);
+                ControlFactory.SetControlProperties(newCtrl, ctrlItem.PropertyList);
             }
             return newCtrl;
         }
@@ -430,9 +425,9 @@ namespace CoreControlLibrary.Drawer.Serialize
         /// <param name="ctrls"></param>
         public static void CopyCtrls2ClipBoard(object[] ctrls)
         {
-            CBFormCtrls atrribute = new CBFormCtrls(ctrls);
+            CBFormCtrls ctrlItems = new CBFormCtrls(ctrls);
             IDataObject iData = new DataObject();
-            iData.SetData(CBFormCtrls.Format.Name, true, atrribute);
+            iData.SetData(CBFormCtrls.Format.Name, true, ctrlItems);
             Clipboard.SetDataObject(iData, true);
         }
 
@@ -445,8 +440,8 @@ namespace CoreControlLibrary.Drawer.Serialize
             IDataObject iData = Clipboard.GetDataObject();
             if (iData.GetDataPresent(CBFormCtrls.Format.Name))
             {
-                CBFormCtrls gbControlObj = iData.GetData(CBFormCtrls.Format.Name) as CBFormCtrls;
-                foreach (CBFormCtrlItem ctrlItem in gbControlObj.CtrlItemList)
+                CBFormCtrls ctrlItems = iData.GetData(CBFormCtrls.Format.Name) as CBFormCtrls;
+                foreach (CBFormCtrlItem ctrlItem in ctrlItems.CtrlItemList)
                 {
                     object newCtrl = ControlFactory.CreateControl(ctrlItem.CtrlName, ctrlItem.PartialName);
                     ControlFactory.SetControlProperties(newCtrl, ctrlItem.PropertyList);
@@ -523,8 +518,8 @@ namespace CoreControlLibrary.Drawer.Serialize
                     }
                     else
                     {
-                        Array arr1 = propInfo.GetValue(ctrl) as Array;
-                        if (arr1.Length > 0 && arr1.GetValue(0).GetType().IsSerializable)
+                        Array values = propInfo.GetValue(ctrl) as Array;
+                        if (values.Length > 0 && values.GetValue(0).GetType().IsSerializable)
                         {
 
                             propertyList.Add(propInfo.Name, propInfo.GetValue(ctrl));
@@ -628,8 +623,8 @@ namespace CoreControlLibrary.Drawer.Serialize
             ctrlItemList = new ArrayList();
             foreach (object ctrlObj in ctrls)
             {
-                CBFormCtrlItem CBFormCtrlItemObject = new CBFormCtrlItem(ctrlObj);
-                ctrlItemList.Add(CBFormCtrlItemObject);
+                CBFormCtrlItem ctrlItem = new CBFormCtrlItem(ctrlObj);
+                ctrlItemList.Add(ctrlItem);
             }
         }
 
