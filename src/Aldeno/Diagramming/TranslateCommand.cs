@@ -52,7 +52,6 @@ namespace Aldeno.Diagramming
         public virtual void Translate()
         {
             //Check within diagram
-            SizeF size = new SizeF(Dx, Dy);
             // Only whether the result is empty is used. An empty result ends the move with nothing
             // changed, and Dx and Dy keep their requested values.
             SizeF checkSize = Controller.BoundsCheck(Elements, new SizeF(Dx, Dy));

@@ -9,7 +9,7 @@ namespace Aldeno.Diagramming.Collections
     internal class RenderListComparer : IComparer<Element>
     {
 
-        #region IComparable Members
+        #region IComparer Members
         /// <summary>
         /// Higher ZOrder sorts first: ZOrder 2 against 5 returns 3, placing ex after ey.
         /// </summary>

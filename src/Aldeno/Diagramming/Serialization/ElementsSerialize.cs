@@ -11,7 +11,7 @@ namespace Aldeno.Diagramming.Serialization
     /// </summary>
     public class ElementsSerialize<T> : ISerializationSurrogate where T: Element
     {
-        #region IElementsSerialize Members
+        #region ISerializationSurrogate Members
         /// <summary>
         /// Only Model is written; a null Model adds no entry at all.
         /// </summary>
@@ -31,15 +31,15 @@ namespace Aldeno.Diagramming.Serialization
         {
 
             Elements<T> elements = obj as Elements<T>;
-            SerializationInfoEnumerator infoCollection = info.GetEnumerator();
+            SerializationInfoEnumerator enumerator = info.GetEnumerator();
 
             // Model is cleared first so it stays null when the stream holds no "Model" entry,
             // matching how GetObjectData skips a null Model.
             elements.SetModel(null);
-            while (infoCollection.MoveNext())
+            while (enumerator.MoveNext())
             {
                 //get the model and deserialize
-                if (infoCollection.Name == "Model") elements.SetModel(info.GetValue("Model", typeof(Model)) as Model);
+                if (enumerator.Name == "Model") elements.SetModel(info.GetValue("Model", typeof(Model)) as Model);
             }
 
             return elements;

@@ -27,7 +27,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
             //Render
             RenderPort(port, graphics, render);
 
-            //Remder the associated shapes
+            //Render the associated shapes
             IFormsRenderer imageRenderer;
             // Image, then label, are drawn after the port body, so they paint over it in the same
             // translated space.

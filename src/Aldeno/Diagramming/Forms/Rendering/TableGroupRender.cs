@@ -16,7 +16,7 @@ namespace Aldeno.Diagramming.Forms.Rendering
 			Forms.Design.Table table = item.Table;
 
 			byte opacity = 100;
-			if (table != null) opacity = item.Table.Opacity;
+			if (table != null) opacity = table.Opacity;
 
 			SolidBrush backBrush = new SolidBrush(render.AdjustColor(item.Backcolor, 1,opacity));
 			backBrush.Color = Color.FromArgb(backBrush.Color.A / 2, backBrush.Color);
