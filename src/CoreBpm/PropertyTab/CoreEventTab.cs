@@ -54,8 +54,7 @@ namespace CoreBpm.PropertyTab
         {   
              get
             {
-                Bitmap bitmap = CoreBpm.Resource.Res_Dev_FormModel.CoreEventsTab;
-                return bitmap;
+                return CoreBpm.Resource.Res_Dev_FormModel.CoreEventsTab;
             }
         }
     }

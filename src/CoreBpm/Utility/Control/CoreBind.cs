@@ -125,7 +125,6 @@ namespace CoreBpm.Utility.Control
             Verification verification = GetVerification(ctrl);
             if (verification == null) { return true; }
 
-            bool flag = true;
             foreach (VerifyRule verifyRule in verification.verifyRules)
             {
                 // Fails only on null or empty text; text made only of spaces passes.
@@ -180,13 +179,13 @@ namespace CoreBpm.Utility.Control
                 }
                 else if (verifyRule.ruleType == RuleType.Custom)
                 {
-                    CustomValidationEventArgs m_cvea = new CustomValidationEventArgs(ctrl, verifyRule);
+                    CustomValidationEventArgs args = new CustomValidationEventArgs(ctrl, verifyRule);
                     // IsValid is not set here; the result is whatever the handler leaves on the
                     // rule.
-                    verifyRule.OnCustomValidationMethod(m_cvea);
+                    verifyRule.OnCustomValidationMethod(args);
                 }
             }
-            return flag;
+            return true;
         }
         /// <summary>
         /// 验证方法
@@ -201,12 +200,12 @@ namespace CoreBpm.Utility.Control
             if (verification == null) { return true; }
 
             StringBuilder messages = new StringBuilder();
-            bool flag = true;
+            bool isValid = true;
             foreach (VerifyRule verifyRule in verification.verifyRules)
             {
                 if (!verifyRule.IsValid)
                 {
-                    flag = false;
+                    isValid = false;
                     messages.Append(verifyRule.errorMessage);
                     messages.Append(Environment.NewLine);
                 }
@@ -225,7 +224,7 @@ namespace CoreBpm.Utility.Control
             }
 
 
-            return flag;
+            return isValid;
 
         }
         /// <summary>

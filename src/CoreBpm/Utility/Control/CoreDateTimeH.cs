@@ -97,7 +97,6 @@ namespace CoreBpm.Utility.Control
             InitializeComponent();
         }
 
-        ArrayList al = null;
         /// <summary>
         /// The setter writes both the label and the checkbox, so switching CaptionType keeps the
         /// same caption. The getter reads only the label.
@@ -116,7 +115,7 @@ namespace CoreBpm.Utility.Control
         {
             get
             {
-                al = new ArrayList();
+                ArrayList al = new ArrayList();
                 al.Add(dateTimePicker1.Value);
                 al.Add(dateTimePicker2.Value);
                 return al;

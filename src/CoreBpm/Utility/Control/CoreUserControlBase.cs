@@ -19,7 +19,7 @@ namespace CoreBpm.Utility.Control
 		private string _Caption;
 		private string _Text;
 		private object _Value = null;
-        private enumCaptionType __enumCaptionType = enumCaptionType.Label;
+        private enumCaptionType _CaptionType = enumCaptionType.Label;
 		private IContainer components = null;
 
 		#endregion Variables ...
@@ -111,10 +111,10 @@ namespace CoreBpm.Utility.Control
 
 		public virtual enumCaptionType CaptionType
         {
-            get { return this.__enumCaptionType; }
+            get { return this._CaptionType; }
             set
             {
-                this.__enumCaptionType = value;
+                this._CaptionType = value;
             }
         }
 

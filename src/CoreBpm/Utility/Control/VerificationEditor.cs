@@ -45,18 +45,18 @@ namespace CoreBpm.Utility.Control
                     }
                     else
                     { verif = (Verification)value; }
-                    using (VerificationEditorDialog colledit = new VerificationEditorDialog(verif))
-                    if (colledit.ShowDialog() == DialogResult.OK)
+                    using (VerificationEditorDialog dialog = new VerificationEditorDialog(verif))
+                    if (dialog.ShowDialog() == DialogResult.OK)
                     {
                         // With no rules, the property is cleared to null instead of keeping an
                         // empty Verification.
-                        if (colledit.verifiCation.verifyRules == null)
+                        if (dialog.verifiCation.verifyRules == null)
                         {
                             value = null;
                         }
                         else
                         {
-                            value = colledit.verifiCation;
+                            value = dialog.verifiCation;
                         }
 
                         return value;
