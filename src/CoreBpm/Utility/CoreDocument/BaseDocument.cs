@@ -31,13 +31,13 @@ namespace CoreBpm.Utility.CoreDocument
 			return BEs.FindElements(elementID, true);
 		}
 
-		public DataObjectCollection getDataObjectCollection(string elemenID)
+		public DataObjectCollection getDataObjectCollection(string elementID)
 		{
 			DataObjectCollection objs = new DataObjectCollection();
 			// Searches every nesting level, so all controls with this name are used. Only their
 			// descendants contribute data objects, not the matched controls themselves. No match
 			// gives an empty collection.
-			System.Windows.Forms.Control[] ctls = docFrm.Controls.Find(elemenID, true);
+			System.Windows.Forms.Control[] ctls = docFrm.Controls.Find(elementID, true);
 			foreach (System.Windows.Forms.Control ctl in ctls)
 			{
 				forEachCollection(ctl.Controls, objs);

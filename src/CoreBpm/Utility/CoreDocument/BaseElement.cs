@@ -17,14 +17,14 @@ namespace CoreBpm.Utility.CoreDocument
     /// </summary>
     public class BaseElement
     {
-        private System.Windows.Forms.Control Ctl;
+        private System.Windows.Forms.Control m_Control;
         private object m_text;
         private object m_value;
         private string m_fieldName;
         private DataObject m_DataObject;
 
         public System.Windows.Forms.Control Control {
-            get { return Ctl; }
+            get { return m_Control; }
         }
         
         /// <summary>
@@ -33,7 +33,7 @@ namespace CoreBpm.Utility.CoreDocument
         /// </summary>
         public BaseElement(System.Windows.Forms.Control ctl)
         {
-            Ctl = ctl;
+            m_Control = ctl;
             IControl iCtl = ctl as IControl;
             if (iCtl != null)
             {
@@ -67,8 +67,7 @@ namespace CoreBpm.Utility.CoreDocument
         /// </summary>
         public BaseElements ChildElements {
             get {
-                System.Windows.Forms.Control ctl = this.Control;
-                return new BaseElements(ctl);
+                return new BaseElements(this.Control);
             }
         }
 

@@ -14,14 +14,14 @@ namespace CoreBpm.Utility.CoreDocument
 	/// </summary>
 	public class BaseElements
 	{
-        private Control G_CTL;
+        private Control m_Control;
         private Control.ControlCollection m_ControlCollection;
         public BaseElements(Control ctl)
         {
-            G_CTL=ctl;
+            m_Control=ctl;
             // Keeps the control's own Controls collection, so children added later are still
             // reached through it.
-            m_ControlCollection = G_CTL.Controls;
+            m_ControlCollection = m_Control.Controls;
         }
         public Control.ControlCollection ControlCollection
         {
@@ -33,7 +33,7 @@ namespace CoreBpm.Utility.CoreDocument
         /// </summary>
         public BaseElement[] FindElements(string key, bool searchAllChildren)
         {
-            Control[] ctls = G_CTL.Controls.Find(key, searchAllChildren);
+            Control[] ctls = m_Control.Controls.Find(key, searchAllChildren);
             List<BaseElement> CtlList = new List<BaseElement>();
             BaseElement element;
             foreach (Control ctl in ctls)
@@ -63,8 +63,7 @@ namespace CoreBpm.Utility.CoreDocument
         }
         private BaseElement ControlToBaseElement(Control ctl) 
         {
-            BaseElement element = new BaseElement(ctl);
-            return element;
+            return new BaseElement(ctl);
         }
         
     }
