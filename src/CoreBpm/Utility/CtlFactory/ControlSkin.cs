@@ -29,12 +29,12 @@ namespace CoreBpm.Utility.CtlFactory
         public void SetAllControlSkin(System.Windows.Forms.Control.ControlCollection ctls)
         {
             // Walks the control tree depth-first, skinning each parent before its children.
-            foreach (System.Windows.Forms.Control var in ctls)
+            foreach (System.Windows.Forms.Control ctl in ctls)
             {
-                SkinSet.SetControlSkin(var);
-                if (var.HasChildren)
+                SkinSet.SetControlSkin(ctl);
+                if (ctl.HasChildren)
                 {
-                    SkinSet.SetAllControlSkin(var.Controls);
+                    SkinSet.SetAllControlSkin(ctl.Controls);
                 }
             }
         }

@@ -210,7 +210,7 @@ namespace CoreBpm.Utility.CtlFactory
         public void RefreshGrid()
         {
             if (DataSource == null) return;
-            setDefaultColumWidth();
+            setDefaultColumnWidth();
             SetColumnColor();
             setHiddenColumn();
             setColumnWidth();
@@ -380,19 +380,19 @@ namespace CoreBpm.Utility.CtlFactory
                         gridCol.RowLayoutColumnInfo.SpanY = col.SpanY;
                         if (col.IsSummary)
                         {
-                            Infragistics.Win.UltraWinGrid.SummarySettings tmpSS = null;
+                            Infragistics.Win.UltraWinGrid.SummarySettings summary = null;
                             // A summary keyed by the column name is reused if it already exists,
                             // so setting the headers again updates it rather than adding a
                             // duplicate.
                             if (ultraGrid1.DisplayLayout.Bands[iBand].Summaries.Exists(col.ColumnName))
-                                tmpSS = ultraGrid1.DisplayLayout.Bands[iBand].Summaries[col.ColumnName];
+                                summary = ultraGrid1.DisplayLayout.Bands[iBand].Summaries[col.ColumnName];
                             else
-                                tmpSS = ultraGrid1.DisplayLayout.Bands[iBand].Summaries.Add(col.ColumnName, (string)null);
-                            tmpSS.SourceColumn = ultraGrid1.DisplayLayout.Bands[iBand].Columns[col.ColumnName];
-                            tmpSS.SummaryType = col.SummaryType;
+                                summary = ultraGrid1.DisplayLayout.Bands[iBand].Summaries.Add(col.ColumnName, (string)null);
+                            summary.SourceColumn = ultraGrid1.DisplayLayout.Bands[iBand].Columns[col.ColumnName];
+                            summary.SummaryType = col.SummaryType;
                             if (!col.DisplayFormat.Equals(string.Empty))
-                                tmpSS.DisplayFormat = col.DisplayFormat;
-                            tmpSS.SummaryPosition = col.SummaryPosition;
+                                summary.DisplayFormat = col.DisplayFormat;
+                            summary.SummaryPosition = col.SummaryPosition;
                         }
                     }
 
@@ -421,7 +421,7 @@ namespace CoreBpm.Utility.CtlFactory
         /// <summary>
         /// 查询按钮单击事件
         /// </summary>
-        public new event tsbQuery_ClickDelegate TsbQuery_Click;
+        public event tsbQuery_ClickDelegate TsbQuery_Click;
         public delegate void tsbQuery_ClickDelegate(object sender, EventArgs e);
         protected virtual void tsbQuery_Click(object sender, System.EventArgs e)
         {
@@ -435,7 +435,7 @@ namespace CoreBpm.Utility.CtlFactory
         /// <summary>
         /// 新增按钮单击事件
         /// </summary>
-        public new event tsbAdd_ClickDelegate TsbAdd_Click;
+        public event tsbAdd_ClickDelegate TsbAdd_Click;
         public delegate void tsbAdd_ClickDelegate(object sender, EventArgs e);
         protected virtual void tsbAdd_Click(object sender, System.EventArgs e)
         {
@@ -449,7 +449,7 @@ namespace CoreBpm.Utility.CtlFactory
         /// <summary>
         /// 删除按钮单击事件
         /// </summary>
-        public new event tsbDelete_ClickDelegate TsbDelete_Click;
+        public event tsbDelete_ClickDelegate TsbDelete_Click;
         public delegate void tsbDelete_ClickDelegate(object sender, EventArgs e);
         protected virtual void tsbDelete_Click(object sender, System.EventArgs e)
         {
@@ -462,7 +462,7 @@ namespace CoreBpm.Utility.CtlFactory
         /// <summary>
         /// 修改按钮单击事件
         /// </summary>
-        public new event tsbEdit_ClickDelegate TsbEdit_Click;
+        public event tsbEdit_ClickDelegate TsbEdit_Click;
         public delegate void tsbEdit_ClickDelegate(object sender, EventArgs e);
         protected virtual void tsbEdit_Click(object sender, System.EventArgs e)
         {
@@ -595,7 +595,7 @@ namespace CoreBpm.Utility.CtlFactory
         /// <summary>
         /// 自定义按钮的处理
         /// </summary>
-        public new event tsbCustom_ClickDelegate ToolStripCustom_Click;
+        public event tsbCustom_ClickDelegate ToolStripCustom_Click;
         public delegate void tsbCustom_ClickDelegate(object sender, CustomClickEventArgs key);
         /// <summary>
         /// Passes the clicked button's Name in the event args, so subscribers tell custom buttons
@@ -806,20 +806,20 @@ namespace CoreBpm.Utility.CtlFactory
                 pnlInfo.ClientArea.Controls.Clear();
                 foreach (Legend l in m_gridLegend)
                 {
-                    Label type = new Label();
-                    type.Size = new System.Drawing.Size(65, 23);
-                    type.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-                    type.BringToFront();
-                    type.Text = l.ColumnText;
-                    type.Margin = new System.Windows.Forms.Padding(5,0,0,0);
-                    type.Padding = new System.Windows.Forms.Padding(0, 3, 0, 3);
-                    pnlInfo.ClientArea.Controls.Add(type);
-                    type.Anchor = AnchorStyles.Right;
-                    type.BackColor = l.ColumnColor;
+                    Label legendLabel = new Label();
+                    legendLabel.Size = new System.Drawing.Size(65, 23);
+                    legendLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+                    legendLabel.BringToFront();
+                    legendLabel.Text = l.ColumnText;
+                    legendLabel.Margin = new System.Windows.Forms.Padding(5,0,0,0);
+                    legendLabel.Padding = new System.Windows.Forms.Padding(0, 3, 0, 3);
+                    pnlInfo.ClientArea.Controls.Add(legendLabel);
+                    legendLabel.Anchor = AnchorStyles.Right;
+                    legendLabel.BackColor = l.ColumnColor;
                     // Labels are placed from the right edge leftward, 70 pixels apart: 65 of label
                     // plus a 5 pixel gap. With a 318 pixel panel, i=0 sits at x=248 and i=1 at
                     // x=178.
-                    type.Location = new System.Drawing.Point(pnlInfo.Width - (i + 1) * 70, 1);
+                    legendLabel.Location = new System.Drawing.Point(pnlInfo.Width - (i + 1) * 70, 1);
                     i++;
                 }
             }
@@ -877,7 +877,7 @@ namespace CoreBpm.Utility.CtlFactory
         /// Errors, for example a column count larger than the ColumnWidth list, are only written to
         /// the console, and the widths set before the error stay.
         /// </summary>
-        private void setDefaultColumWidth()
+        private void setDefaultColumnWidth()
         {
             try
             {

@@ -161,7 +161,7 @@ namespace CoreBpm.Utility.CtlFactory
         }
     }
 
-    #region 2.2.4	图例列对象
+    #region 图例列对象
 
     [System.Serializable]
     public class Legend
@@ -210,7 +210,7 @@ namespace CoreBpm.Utility.CtlFactory
 
     #endregion
 
-    #region 2.2.6	列宽设置对象
+    #region 列宽设置对象
     /// <summary>
     /// 列宽设置
     /// </summary>

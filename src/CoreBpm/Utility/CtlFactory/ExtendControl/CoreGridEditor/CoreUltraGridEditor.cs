@@ -27,15 +27,15 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl.CoreGridEditor
 
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            IWindowsFormsEditorService _editorService = null;
+            IWindowsFormsEditorService editorService = null;
             if (context != null && context.Instance != null && provider != null)
             {
-                _editorService = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
-                if (_editorService != null)
+                editorService = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
+                if (editorService != null)
                 {
                     // context.Instance must be a CoreUltraGrid or the cast throws.
-                    CoreUltraGrid ccc = (CoreUltraGrid)context.Instance;
-                    using (CoreUltraGridEditorDialog dialog = new CoreUltraGridEditorDialog(ccc.GridLegend))
+                    CoreUltraGrid grid = (CoreUltraGrid)context.Instance;
+                    using (CoreUltraGridEditorDialog dialog = new CoreUltraGridEditorDialog(grid.GridLegend))
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
                         value = dialog.GridLegends;
