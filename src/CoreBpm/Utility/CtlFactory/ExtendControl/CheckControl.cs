@@ -21,11 +21,11 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             foreach (KeyValuePair<CheckBox, Control> kvp in dicCtls)
             {
                 CheckBox cbx = kvp.Key;
-                cbx.CheckedChanged += new EventHandler(m_cbx_CheckedChanged);
+                cbx.CheckedChanged += new EventHandler(cbx_CheckedChanged);
             }
         }
 
-        private void m_cbx_CheckedChanged(object sender, EventArgs e)
+        private void cbx_CheckedChanged(object sender, EventArgs e)
         {
             CheckBox cbx = sender as CheckBox;
             // Enabled follows changes only; a control is not synchronised with its checkbox at

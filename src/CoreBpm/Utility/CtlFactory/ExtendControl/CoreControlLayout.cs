@@ -115,9 +115,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
         /// 初始加载布局
         /// </summary>
         /// <param name="ptype"></param>
-        /// <param name="objFileds"></param>
+        /// <param name="objFields"></param>
         /// <param name="keyWordDbField"></param>
-        public void InitPanel(PanelType ptype, Object objFileds, List<DBField> keyWordDbField)
+        public void InitPanel(PanelType ptype, Object objFields, List<DBField> keyWordDbField)
         {
             // A fresh panel is built per call, but the two dictionaries keep entries from earlier
             // calls.
@@ -132,9 +132,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             if (ptype == PanelType.InsertPanel)
             {
 
-                // objFileds must be an array of the type matching ptype; any other type gives null
+                // objFields must be an array of the type matching ptype; any other type gives null
                 // and the foreach throws.
-                aFields = objFileds as AddField[];
+                aFields = objFields as AddField[];
                 foreach (AddField f in aFields)
                 {
                     FieldInfo tInfo = DBFieldConvert.FieldConvert(f);
@@ -143,7 +143,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             }
             else if (ptype == PanelType.UpdatePanel)
             {
-                eFields = objFileds as EditField[];
+                eFields = objFields as EditField[];
 
 
                 foreach (EditField efield in eFields)
@@ -161,7 +161,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             }
             else if (ptype == PanelType.SearchPanel)
             {
-                qFields = objFileds as QueryField[];
+                qFields = objFields as QueryField[];
                 foreach (QueryField f in qFields)
                 {
                     FieldInfo tInfo = DBFieldConvert.FieldConvert(f);
@@ -200,7 +200,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                 Label label = new Label();
                 label.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
                 label.Text = field.ViewName + ":";
-                label.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+                label.Anchor = AnchorStyles.Top | AnchorStyles.Right;
                 label.Size = new Size(65, 23);
                 label.Margin = new Padding(5, 3, 0, 0);
 
@@ -240,26 +240,26 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                         ctl.Width = 176;
                     }
                     int next = i + 1;
-                     bool co0= next < fields.Length;
+                     bool hasNext= next < fields.Length;
                      // A ColumnSpan of 0 means one input column; a span wider than the grid is cut
                      // to leave one column for the label.
                      int ctlSpan = field.ColumnSpan == 0 ? 1 : field.ColumnSpan;
                      ctlSpan = ctlSpan > mainPanel.ColumnCount?mainPanel.ColumnCount-1:ctlSpan;
 
-                     bool co1 = true;
-                    if (co0)
+                     bool endsRow = true;
+                    if (hasNext)
                     {
-                        int leftColum = ctlSpan+1;
+                        int leftColumns = ctlSpan+1;
                         // The next field needs its span plus one label column; an unset span
                         // counts as two columns.
-                        int rightColum = fields[next].ColumnSpan == 0 ? 2 : fields[next].ColumnSpan + 1;
+                        int rightColumns = fields[next].ColumnSpan == 0 ? 2 : fields[next].ColumnSpan + 1;
                         // Wraps when the columns left after this pair cannot hold the next pair.
                         // For example, with 4 columns, xCol 0 and both spans 1, 4 minus 0 minus 2
                         // is 2, which is not below 2, so the next pair shares the row.
-                        co1 = mainPanel.ColumnCount - xCol - leftColum <rightColum;
+                        endsRow = mainPanel.ColumnCount - xCol - leftColumns <rightColumns;
                     }
 
-                    if (co1)
+                    if (endsRow)
                     {
                         mainPanel.Controls.Add(ctl, xColsControl, xRowControl);
                         // The last input on a row stretches over the rest of the row after its
@@ -300,7 +300,6 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             {
                 mainPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             }
-            int colCount = mainPanel.ColumnCount;
             for (int i = 0; i < mainPanel.ColumnCount; i++)
             {
                 mainPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
@@ -314,10 +313,10 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
         /// 设计时加载布局
         /// </summary>
         /// <param name="ptype"></param>
-        /// <param name="objFileds"></param>
+        /// <param name="objFields"></param>
         /// <param name="keyWordDbField"></param>
         /// <param name="Host"></param>
-        public void InitPanel(PanelType ptype, Object objFileds, List<DBField> keyWordDbField, IDesignerHost Host)
+        public void InitPanel(PanelType ptype, Object objFields, List<DBField> keyWordDbField, IDesignerHost Host)
         {
             _Host = Host;
             ctlFac = new CreateControl(_Host);
@@ -331,7 +330,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
 
             if (ptype == PanelType.InsertPanel)
             {
-                aFields = objFileds as AddField[];
+                aFields = objFields as AddField[];
                 foreach (AddField addField in aFields)
                 {
                     FieldInfo tInfo = DBFieldConvert.FieldConvert(addField);
@@ -342,7 +341,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             }
             else if (ptype == PanelType.UpdatePanel)
             {
-                eFields = objFileds as EditField[];
+                eFields = objFields as EditField[];
                 foreach (EditField efield in eFields)
                 {
                     FieldInfo tInfo = DBFieldConvert.FieldConvert(efield);
@@ -352,7 +351,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             }
             else if (ptype == PanelType.SearchPanel)
             {
-                qFields = objFileds as QueryField[];
+                qFields = objFields as QueryField[];
 
                 foreach (QueryField qfield in qFields)
                 {
@@ -392,15 +391,15 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                         // Date-time fields get no required or length rules.
                         if (field.FieldType != FieldType.DateTime)
                         {
-                            Verification verfiy = new Verification();
+                            Verification verification = new Verification();
                             // A column marked "N" for nullable is required, so empty input is
                             // rejected.
                             if (aFields[i].NULLABLE.ToUpper()=="N")
                             {
-                                 VerifyRule verfiyRule = new VerifyRule();
-                                 verfiyRule.ruleType = RuleType.Empty;
-                                 verfiyRule.errorMessage = "请输入非空值。";
-                                 verfiy.verifyRules.Add(verfiyRule);
+                                 VerifyRule verifyRule = new VerifyRule();
+                                 verifyRule.ruleType = RuleType.Empty;
+                                 verifyRule.errorMessage = "请输入非空值。";
+                                 verification.verifyRules.Add(verifyRule);
                                 
                             }
 
@@ -410,13 +409,13 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                                 // If DATA_LEN is not an integer, such as precision with scale, the
                                 // limit stays at 20.
                                 if (!int.TryParse(aFields[i].DATA_LEN,out length)) length = 20;
-                                VerifyRule verfiyRule = new VerifyRule();
-                                verfiyRule.ruleType = RuleType.MaxLength;
-                                verfiyRule.Maxlength = length;
-                                verfiyRule.errorMessage = string.Format("最大长度限制在{0}。", length);
-                                verfiy.verifyRules.Add(verfiyRule);
+                                VerifyRule verifyRule = new VerifyRule();
+                                verifyRule.ruleType = RuleType.MaxLength;
+                                verifyRule.Maxlength = length;
+                                verifyRule.errorMessage = string.Format("最大长度限制在{0}。", length);
+                                verification.verifyRules.Add(verifyRule);
                             }
-                            pp.coreBind.SetVerification(ctl, verfiy);
+                            pp.coreBind.SetVerification(ctl, verification);
                         }
 
                        
@@ -446,13 +445,13 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                         // and numeric overrides below still win.
                         if (field.FieldType != FieldType.DateTime)
                         {
-                            Verification verfiy = new Verification();
+                            Verification verification = new Verification();
                             if (eFields[i].NULLABLE.ToUpper() == "N")
                             {
-                                VerifyRule verfiyRule = new VerifyRule();
-                                verfiyRule.ruleType = RuleType.Empty;
-                                verfiyRule.errorMessage = "请输入非空值。";
-                                verfiy.verifyRules.Add(verfiyRule);
+                                VerifyRule verifyRule = new VerifyRule();
+                                verifyRule.ruleType = RuleType.Empty;
+                                verifyRule.errorMessage = "请输入非空值。";
+                                verification.verifyRules.Add(verifyRule);
 
                             }
 
@@ -460,13 +459,13 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                             {
                                 int length = 20;
                                 if (!int.TryParse(eFields[i].DATA_LEN, out length)) length = 20;
-                                VerifyRule verfiyRule = new VerifyRule();
-                                verfiyRule.ruleType = RuleType.MaxLength;
-                                verfiyRule.Maxlength = length;
-                                verfiyRule.errorMessage = string.Format("最大长度限制在{0}。", length);
-                                verfiy.verifyRules.Add(verfiyRule);
+                                VerifyRule verifyRule = new VerifyRule();
+                                verifyRule.ruleType = RuleType.MaxLength;
+                                verifyRule.Maxlength = length;
+                                verifyRule.errorMessage = string.Format("最大长度限制在{0}。", length);
+                                verification.verifyRules.Add(verifyRule);
                             }
-                            pp.coreBind.SetVerification(ctl, verfiy);
+                            pp.coreBind.SetVerification(ctl, verification);
                         }
 
                         if (ctl.GetType().Name == "DateTimeControl")
@@ -505,27 +504,27 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
         /// <summary>
         /// 创建控件
         /// </summary>
-        /// <param name="fiedInfo">字段信息</param>
-        /// <param name="dbFiled">属性</param>
+        /// <param name="fieldInfo">字段信息</param>
+        /// <param name="dbField">属性</param>
         /// <returns></returns>
-        Control CreateControl(FieldInfo fiedInfo, Object dbFiled, PanelType ptype)
+        Control CreateControl(FieldInfo fieldInfo, Object dbField, PanelType ptype)
         {
             Control ctl;
             if (ptype == PanelType.InsertPanel)
             {
-                ctl = (Control)ctlFac.CreateCtl(fiedInfo, dbFiled, ptype);
+                ctl = ctlFac.CreateCtl(fieldInfo, dbField, ptype);
                 if (ctl != null) insertElement.InputsName.Add(ctl.Name);
                 return ctl;
             }
             else if (ptype == PanelType.UpdatePanel)
             {
-                ctl = (Control)ctlFac.CreateCtl(fiedInfo, dbFiled, ptype);
+                ctl = ctlFac.CreateCtl(fieldInfo, dbField, ptype);
                 if (ctl != null) updateElement.InputsName.Add(ctl.Name);
                 return ctl;
             }
             else
             {
-                ctl = (Control)ctlFac.CreateCtl(fiedInfo, dbFiled, ptype);
+                ctl = ctlFac.CreateCtl(fieldInfo, dbField, ptype);
                 if (ctl != null) queryElement.InputNames.Add(ctl.Name);
                 return ctl;
             }

@@ -71,8 +71,7 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             {
                 // Without a host any type is instantiated, and a non-Control type leaves ctl null,
                 // so setting the name would then throw.
-                object ctlTemp = Activator.CreateInstance(controlType);
-                ctl = ctlTemp as Control;
+                ctl = Activator.CreateInstance(controlType) as Control;
                 ctl.Name = CtlName;
             }
             return ctl;
@@ -81,11 +80,11 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
         /// <summary>
         /// Returns null when the field has no name; any other panel type keeps the TextBox default.
         /// </summary>
-        public Control CreateCtl(FieldInfo fiedInfo, object dbFiled, PanelType ptype)
+        public Control CreateCtl(FieldInfo fieldInfo, object dbField, PanelType ptype)
         {
             Control ctl = null;
             string newCtlName = string.Empty;
-            if (string.IsNullOrEmpty(fiedInfo.FieldName))
+            if (string.IsNullOrEmpty(fieldInfo.FieldName))
             {
                 return ctl;
             }
@@ -93,33 +92,33 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             FieldControlType ctlType = FieldControlType.TextBox;
             if (ptype == PanelType.InsertPanel)
             {
-                AddField addField = dbFiled as AddField;
+                AddField addField = dbField as AddField;
                 // Enum.Parse throws if ControlType is null or not a FieldControlType member, and
-                // dbFiled must match the panel type or the cast yields null.
+                // dbField must match the panel type or the cast yields null.
                 ctlType = (FieldControlType)Enum.Parse(typeof(FieldControlType), addField.ControlType);
             }
             else if (ptype == PanelType.UpdatePanel)
             {
-                EditField edit = dbFiled as EditField;
+                EditField edit = dbField as EditField;
                 ctlType = (FieldControlType)Enum.Parse(typeof(FieldControlType), edit.ControlType);
             }
             else if (ptype == PanelType.SearchPanel)
             {
-                QueryField query = dbFiled as QueryField;
+                QueryField query = dbField as QueryField;
                 ctlType = (FieldControlType)Enum.Parse(typeof(FieldControlType), query.ControlType);
             }
 
             // Names are only generated with a host; without one the name stays empty, so the
             // control keeps whatever name the Init method left.
-            NameCreation ns = new NameCreation();
+            NameCreation nameCreation = new NameCreation();
             switch (ctlType)
             {
                 case FieldControlType.DropDownList:
                     if (DesignerHost != null)
                     {
-                        newCtlName = ns.CreateName(DesignerHost.Container, typeof(CDropDownList), fiedInfo.FieldName);
+                        newCtlName = nameCreation.CreateName(DesignerHost.Container, typeof(CDropDownList), fieldInfo.FieldName);
                     }
-                    ctl = InitDropDownList(fiedInfo, ctl, newCtlName);
+                    ctl = InitDropDownList(fieldInfo, ctl, newCtlName);
                     if (!string.IsNullOrEmpty(newCtlName))
                     {
                         // Reapplied after creation so the designer-generated name is kept even if
@@ -134,9 +133,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                     {
                         if (DesignerHost != null)
                         {
-                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(CTimePicker), fiedInfo.FieldName);
+                            newCtlName = nameCreation.CreateName(DesignerHost.Container, typeof(CTimePicker), fieldInfo.FieldName);
                         }
-                        ctl = InitTimePicker(fiedInfo, ctl, newCtlName);
+                        ctl = InitTimePicker(fieldInfo, ctl, newCtlName);
                         if (!string.IsNullOrEmpty(newCtlName))
                         {
                             ctl.Name = newCtlName;
@@ -146,9 +145,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                     {
                         if (DesignerHost != null)
                         {
-                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(TimePickerControl), fiedInfo.FieldName);
+                            newCtlName = nameCreation.CreateName(DesignerHost.Container, typeof(TimePickerControl), fieldInfo.FieldName);
                         }
-                        ctl = InitSearchTimePicker(fiedInfo, ctl, newCtlName);
+                        ctl = InitSearchTimePicker(fieldInfo, ctl, newCtlName);
                         if (!string.IsNullOrEmpty(newCtlName))
                         {
                             ctl.Name = newCtlName;
@@ -161,9 +160,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                     {
                         if (DesignerHost != null)
                         {
-                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(CDateTime), fiedInfo.FieldName);
+                            newCtlName = nameCreation.CreateName(DesignerHost.Container, typeof(CDateTime), fieldInfo.FieldName);
                         }
-                        ctl = InitEditDateTime(fiedInfo, ctl, newCtlName);
+                        ctl = InitEditDateTime(fieldInfo, ctl, newCtlName);
                         if (!string.IsNullOrEmpty(newCtlName))
                         {
                             ctl.Name = newCtlName;
@@ -173,9 +172,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                     {
                         if (DesignerHost != null)
                         {
-                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(DateTimeControl), fiedInfo.FieldName);
+                            newCtlName = nameCreation.CreateName(DesignerHost.Container, typeof(DateTimeControl), fieldInfo.FieldName);
                         }
-                        ctl = InitSearchDateTime(fiedInfo, ctl, newCtlName);
+                        ctl = InitSearchDateTime(fieldInfo, ctl, newCtlName);
                         if (!string.IsNullOrEmpty(newCtlName))
                         {
                             ctl.Name = newCtlName;
@@ -188,9 +187,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                     {
                         if (DesignerHost != null)
                         {
-                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(CNumericUpDown), fiedInfo.FieldName);
+                            newCtlName = nameCreation.CreateName(DesignerHost.Container, typeof(CNumericUpDown), fieldInfo.FieldName);
                         }
-                        ctl = InitEditNumeric(fiedInfo, ctl, newCtlName);
+                        ctl = InitEditNumeric(fieldInfo, ctl, newCtlName);
                         if (!string.IsNullOrEmpty(newCtlName))
                         {
                             ctl.Name = newCtlName;
@@ -200,9 +199,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                     {
                         if (DesignerHost != null)
                         {
-                            newCtlName = ns.CreateName(DesignerHost.Container, typeof(Common.ExtendControl.NumericControl), fiedInfo.FieldName);
+                            newCtlName = nameCreation.CreateName(DesignerHost.Container, typeof(Common.ExtendControl.NumericControl), fieldInfo.FieldName);
                         }
-                        ctl = InitSearchNumeric(fiedInfo, ctl, newCtlName);
+                        ctl = InitSearchNumeric(fieldInfo, ctl, newCtlName);
                         if (!string.IsNullOrEmpty(newCtlName))
                         {
                             ctl.Name = newCtlName;
@@ -214,9 +213,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                 case FieldControlType.CheckBoxList:
                     if (DesignerHost != null)
                     {
-                        newCtlName = ns.CreateName(DesignerHost.Container, typeof(CCheckBoxList), fiedInfo.FieldName);
+                        newCtlName = nameCreation.CreateName(DesignerHost.Container, typeof(CCheckBoxList), fieldInfo.FieldName);
                     }
-                    ctl = InitCheckBoxList(fiedInfo, ctl, newCtlName);
+                    ctl = InitCheckBoxList(fieldInfo, ctl, newCtlName);
                     if (!string.IsNullOrEmpty(newCtlName))
                     {
                         ctl.Name = newCtlName;
@@ -226,10 +225,10 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
                 case FieldControlType.TextBox:
                     if (DesignerHost != null)
                     {
-                        newCtlName = ns.CreateName(DesignerHost.Container, typeof(CTextBox), fiedInfo.FieldName);
+                        newCtlName = nameCreation.CreateName(DesignerHost.Container, typeof(CTextBox), fieldInfo.FieldName);
                     }
 
-                    ctl = InitTextBox(fiedInfo, ctl, newCtlName);
+                    ctl = InitTextBox(fieldInfo, ctl, newCtlName);
                     if (!string.IsNullOrEmpty(newCtlName))
                     {
                         ctl.Name = newCtlName;
@@ -240,9 +239,9 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             }
 
             // A width of zero or less keeps the control's default width.
-            if (fiedInfo.Width > 0)
+            if (fieldInfo.Width > 0)
             {
-                ctl.Width = fiedInfo.Width;
+                ctl.Width = fieldInfo.Width;
             }
             return ctl;
         }
@@ -251,121 +250,121 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
         /// A field with an item list becomes a check-box list or drop-down; without items it
         /// becomes a text box. An item type that is neither returns the ctl passed in.
         /// </summary>
-        private Control InitEditString(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitEditString(FieldInfo fieldInfo, Control ctl, string ctlName)
         {
-            if (fiedInfo.Items != null)
+            if (fieldInfo.Items != null)
             {
-                if (fiedInfo.ItemsType == ListControlType.CheckBoxList)
+                if (fieldInfo.ItemsType == ListControlType.CheckBoxList)
                 {
                     CCheckBoxList cb = CreateCtl(typeof(CCheckBoxList), ctlName) as CCheckBoxList;
-                    cb.Items.AddRange(fiedInfo.Items.ToArray());
+                    cb.Items.AddRange(fieldInfo.Items.ToArray());
                     cb.SelectedIndex = 0;
-                    cb.Enabled = fiedInfo.Enabled;
-                    if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+                    cb.Enabled = fieldInfo.Enabled;
+                    if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
                     {
-                        cb.Value = fiedInfo.DefaultValue;
+                        cb.Value = fieldInfo.DefaultValue;
                     }
                     ctl = cb;
                 }
-                else if (fiedInfo.ItemsType == ListControlType.DropDownList)
+                else if (fieldInfo.ItemsType == ListControlType.DropDownList)
                 {
                     CDropDownList dp= CreateCtl(typeof(CDropDownList), ctlName) as CDropDownList;
                     // The leading empty-value entry lets the list mean "all"; index 0 selects it
                     // unless a default value is applied.
                     dp.Items.Add(new CListItem("--所有--", ""));
-                    dp.Items.AddRange(fiedInfo.Items.ToArray());
+                    dp.Items.AddRange(fieldInfo.Items.ToArray());
                     dp.SelectedIndex = 0;
-                    if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+                    if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
                     {
-                        dp.Value = fiedInfo.DefaultValue;
+                        dp.Value = fieldInfo.DefaultValue;
                     }
-                    dp.Enabled = fiedInfo.Enabled;
+                    dp.Enabled = fieldInfo.Enabled;
                     ctl = dp;
                 }
             }
             else
             {
                 CTextBox txt = CreateCtl(typeof(CTextBox), ctlName) as CTextBox;
-                txt.Enabled = fiedInfo.Enabled;
-                txt.FieldName = fiedInfo.FieldName;
-                txt.FieldType = fiedInfo.FieldType;
-                if (fiedInfo.IsMultiLine)
+                txt.Enabled = fieldInfo.Enabled;
+                txt.FieldName = fieldInfo.FieldName;
+                txt.FieldType = fieldInfo.FieldType;
+                if (fieldInfo.IsMultiLine)
                 {
                     txt.Multiline = true;
                     txt.ScrollBars = ScrollBars.Vertical;
                     // Multiline boxes get a fixed height of 80 so several lines show.
                     txt.Height = 80;
                 }
-                txt.Value = fiedInfo.DefaultValue;
+                txt.Value = fieldInfo.DefaultValue;
                 ctl = txt;
             }
             return ctl;
         }
 
-        private Control InitEditNumeric(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitEditNumeric(FieldInfo fieldInfo, Control ctl, string ctlName)
         {
-            CNumericUpDown tt = CreateCtl(typeof(CNumericUpDown), ctlName) as CNumericUpDown;
-            tt.FieldName = fiedInfo.FieldName;
-            tt.FieldType = fiedInfo.FieldType;
-            tt.Enabled = fiedInfo.Enabled;
+            CNumericUpDown numeric = CreateCtl(typeof(CNumericUpDown), ctlName) as CNumericUpDown;
+            numeric.FieldName = fieldInfo.FieldName;
+            numeric.FieldType = fieldInfo.FieldType;
+            numeric.Enabled = fieldInfo.Enabled;
 
             // Only positive limits are applied, so a maximum or minimum of zero or below leaves
             // the control's own limit.
-            if (fiedInfo.MaxValue > 0)
+            if (fieldInfo.MaxValue > 0)
             {
-                tt.Maximum = (decimal)fiedInfo.MaxValue;
+                numeric.Maximum = fieldInfo.MaxValue;
             }
-            if (fiedInfo.MinValue > 0)
+            if (fieldInfo.MinValue > 0)
             {
-                tt.Minimum = (decimal)fiedInfo.MinValue;
+                numeric.Minimum = fieldInfo.MinValue;
             }
-            if (!string.IsNullOrEmpty(fiedInfo.CustomFormat))
+            if (!string.IsNullOrEmpty(fieldInfo.CustomFormat))
             {
                 // Decimal places are the characters after the first dot, e.g. "0.00" gives 4 - 1 -
                 // 1 = 2. A format with no dot gives 0.
-                int pos = fiedInfo.CustomFormat.IndexOf(".");
-                tt.DecimalPlaces = pos < 0 ? 0 : fiedInfo.CustomFormat.Length - pos-1;
+                int pos = fieldInfo.CustomFormat.IndexOf(".");
+                numeric.DecimalPlaces = pos < 0 ? 0 : fieldInfo.CustomFormat.Length - pos-1;
             }
-            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
             {
-               tt.Value = fiedInfo.DefaultValue;
+               numeric.Value = fieldInfo.DefaultValue;
             }
-            ctl = tt;
+            ctl = numeric;
             return ctl;
         }
 
-        private Control InitEditDateTime(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitEditDateTime(FieldInfo fieldInfo, Control ctl, string ctlName)
         {
             CDateTime dp = CreateCtl(typeof(CDateTime), ctlName) as CDateTime;
 
             // Enabled is set through the property descriptor so the change goes through the
             // component model, as the designer sees it, rather than straight to the property.
             System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(dp)["Enabled"];
-            propertyDescriptor.SetValue(dp, fiedInfo.Enabled);
+            propertyDescriptor.SetValue(dp, fieldInfo.Enabled);
 
 
-            dp.CustomFormat = fiedInfo.CustomFormat;
+            dp.CustomFormat = fieldInfo.CustomFormat;
             // Custom format must be set so the CustomFormat above is used for display.
             dp.Format = DateTimePickerFormat.Custom;
-            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
             {
-                dp.Value = fiedInfo.DefaultValue;
+                dp.Value = fieldInfo.DefaultValue;
             }
-            dp.FieldName = fiedInfo.FieldName;
-            dp.FieldType = fiedInfo.FieldType;
+            dp.FieldName = fieldInfo.FieldName;
+            dp.FieldType = fieldInfo.FieldType;
             ctl = dp;
             return ctl;
         }
 
-        private Control InitTimePicker(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitTimePicker(FieldInfo fieldInfo, Control ctl, string ctlName)
         {
             CTimePicker tp = CreateCtl(typeof(CTimePicker), ctlName) as CTimePicker;
 
             System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(tp)["Enabled"];
-            propertyDescriptor.SetValue(tp, fiedInfo.Enabled);
+            propertyDescriptor.SetValue(tp, fieldInfo.Enabled);
 
-            tp.FieldName = fiedInfo.FieldName;
-            tp.FieldType = fiedInfo.FieldType;
+            tp.FieldName = fieldInfo.FieldName;
+            tp.FieldType = fieldInfo.FieldType;
 
             ctl = tp;
             return ctl;
@@ -375,151 +374,151 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
         /// A yes/no list with values "1" and "0" is used when the field has no items, after the
         /// empty "all" entry.
         /// </summary>
-        private Control InitBoolDropDownList(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitBoolDropDownList(FieldInfo fieldInfo, Control ctl, string ctlName)
         {
             CDropDownList dp = CreateCtl(typeof(CDropDownList), ctlName) as CDropDownList;
             dp.Items.Add(new CListItem("--所有--", ""));
-            if (fiedInfo.Items == null)
+            if (fieldInfo.Items == null)
             {
                 dp.Items.Add(new CListItem("是", "1"));
                 dp.Items.Add(new CListItem("否", "0"));
             }
             else
             {
-                dp.Items.AddRange(fiedInfo.Items.ToArray());
+                dp.Items.AddRange(fieldInfo.Items.ToArray());
             }
             dp.SelectedIndex = 0;
-            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
             {
-                dp.Value = fiedInfo.DefaultValue;
+                dp.Value = fieldInfo.DefaultValue;
             }
 
             System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(dp)["Enabled"];
-            propertyDescriptor.SetValue(dp, fiedInfo.Enabled);
+            propertyDescriptor.SetValue(dp, fieldInfo.Enabled);
 
-            dp.FieldName = fiedInfo.FieldName;
-            dp.FieldType = fiedInfo.FieldType;
+            dp.FieldName = fieldInfo.FieldName;
+            dp.FieldType = fieldInfo.FieldType;
             ctl = dp;
             return ctl;
         }
 
 
-        private Control InitCheckBoxList(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitCheckBoxList(FieldInfo fieldInfo, Control ctl, string ctlName)
         {
             CCheckBoxList cb = CreateCtl(typeof(CCheckBoxList), ctlName) as CCheckBoxList;
             
-            cb.FieldName = fiedInfo.FieldName;
-            cb.FieldType = fiedInfo.FieldType;
+            cb.FieldName = fieldInfo.FieldName;
+            cb.FieldType = fieldInfo.FieldType;
             
             // Items come from the data source settings rather than a fixed list.
-            cb.DataSourceID = fiedInfo.DataSourceID;
-            cb.DataSourceType = fiedInfo.DataSourceType;
+            cb.DataSourceID = fieldInfo.DataSourceID;
+            cb.DataSourceType = fieldInfo.DataSourceType;
             System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(cb)["Enabled"];
-            propertyDescriptor.SetValue(cb, fiedInfo.Enabled);
+            propertyDescriptor.SetValue(cb, fieldInfo.Enabled);
 
-            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
             {
-                cb.Value = fiedInfo.DefaultValue;
+                cb.Value = fieldInfo.DefaultValue;
             }
             ctl = cb;
             return ctl;
         }
-        private Control InitTextBox(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitTextBox(FieldInfo fieldInfo, Control ctl, string ctlName)
         {
             CTextBox txt = CreateCtl(typeof(CTextBox), ctlName) as CTextBox;
-            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
             {
-                txt.Value = fiedInfo.DefaultValue;
+                txt.Value = fieldInfo.DefaultValue;
             }
             System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(txt)["Enabled"];
-            propertyDescriptor.SetValue(txt, fiedInfo.Enabled);
+            propertyDescriptor.SetValue(txt, fieldInfo.Enabled);
 
-            txt.FieldName = fiedInfo.FieldName;
-            txt.FieldType = fiedInfo.FieldType;
-            if (fiedInfo.IsMultiLine)
+            txt.FieldName = fieldInfo.FieldName;
+            txt.FieldType = fieldInfo.FieldType;
+            if (fieldInfo.IsMultiLine)
             {
                 txt.Multiline = true;
                 txt.ScrollBars = ScrollBars.Vertical;
                 txt.Height = 80;
                 // DefaultValue is assigned again in the multiline branch, even when it is empty.
-                txt.Value = fiedInfo.DefaultValue;
+                txt.Value = fieldInfo.DefaultValue;
             }
             ctl = txt;
             return ctl;
         }
 
-        private Control InitDropDownList(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitDropDownList(FieldInfo fieldInfo, Control ctl, string ctlName)
         {
             CDropDownList dp= CreateCtl(typeof(CDropDownList), ctlName) as CDropDownList;
-            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
             {
-                dp.Value = fiedInfo.DefaultValue;
+                dp.Value = fieldInfo.DefaultValue;
             }
-            dp.FieldName = fiedInfo.FieldName;
-            dp.FieldType = fiedInfo.FieldType;
+            dp.FieldName = fieldInfo.FieldName;
+            dp.FieldType = fieldInfo.FieldType;
             System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(dp)["Enabled"];
-            propertyDescriptor.SetValue(dp, fiedInfo.Enabled);
+            propertyDescriptor.SetValue(dp, fieldInfo.Enabled);
 
-            dp.DataSourceID = fiedInfo.DataSourceID;
-            dp.DataSourceType = fiedInfo.DataSourceType;
+            dp.DataSourceID = fieldInfo.DataSourceID;
+            dp.DataSourceType = fieldInfo.DataSourceType;
             ctl = dp;
             return ctl;
         }
 
-        private Control InitSearchDateTime(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitSearchDateTime(FieldInfo fieldInfo, Control ctl, string ctlName)
         {
             DateTimeControl dp = CreateCtl(typeof(DateTimeControl), ctlName) as DateTimeControl;
-            dp.FieldInfo = fiedInfo;
+            dp.FieldInfo = fieldInfo;
 
             System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(dp)["Enabled"];
-            propertyDescriptor.SetValue(dp, fiedInfo.Enabled);
+            propertyDescriptor.SetValue(dp, fieldInfo.Enabled);
             
-            dp.CustomFormat = fiedInfo.CustomFormat;
-            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            dp.CustomFormat = fieldInfo.CustomFormat;
+            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
             {
-                dp.DefaultValue = fiedInfo.DefaultValue;
+                dp.DefaultValue = fieldInfo.DefaultValue;
             }
 
             ctl = dp;
             return ctl;
         }
 
-        private Control InitSearchTimePicker(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitSearchTimePicker(FieldInfo fieldInfo, Control ctl, string ctlName)
         {
             TimePickerControl dp = CreateCtl(typeof(TimePickerControl), ctlName) as TimePickerControl;
-            dp.FieldInfo = fiedInfo;
+            dp.FieldInfo = fieldInfo;
 
             System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(dp)["Enabled"];
-            propertyDescriptor.SetValue(dp, fiedInfo.Enabled);
+            propertyDescriptor.SetValue(dp, fieldInfo.Enabled);
 
             ctl = dp;
             return ctl;
         }
 
-        private Control InitSearchNumeric(FieldInfo fiedInfo, Control ctl, string ctlName)
+        private Control InitSearchNumeric(FieldInfo fieldInfo, Control ctl, string ctlName)
         {     
-            NumericControl tt = CreateCtl(typeof(NumericControl), ctlName) as NumericControl;
+            NumericControl numeric = CreateCtl(typeof(NumericControl), ctlName) as NumericControl;
 
-            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(tt)["Enabled"];
-            propertyDescriptor.SetValue(tt, fiedInfo.Enabled);
+            System.ComponentModel.PropertyDescriptor propertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(numeric)["Enabled"];
+            propertyDescriptor.SetValue(numeric, fieldInfo.Enabled);
            
-            tt.FieldInfo = fiedInfo;
-            tt.CustomFormat = fiedInfo.CustomFormat;
-            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+            numeric.FieldInfo = fieldInfo;
+            numeric.CustomFormat = fieldInfo.CustomFormat;
+            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
             {
-                tt.DefaultValue = fiedInfo.DefaultValue;
+                numeric.DefaultValue = fieldInfo.DefaultValue;
             }
 
-            if (fiedInfo.MaxValue > 0)
+            if (fieldInfo.MaxValue > 0)
             {
-                tt.MaxValue = fiedInfo.MaxValue;
+                numeric.MaxValue = fieldInfo.MaxValue;
             }
 
-            if (fiedInfo.MinValue > 0)
+            if (fieldInfo.MinValue > 0)
             {
-                tt.MinValue = fiedInfo.MinValue;
+                numeric.MinValue = fieldInfo.MinValue;
             }
-            ctl = tt;
+            ctl = numeric;
             return ctl;
         }
 

@@ -28,19 +28,19 @@ namespace CoreBpm.Utility.CtlFactory.ExtendControl
             ControlNameConfig ctlConfig = nameConfigs.Names.Where(t => t.ControlName == name).FirstOrDefault();
             if (ctlConfig != null)
                 name = ctlConfig.CreateName + fieldName;
-            string tetName = name;
+            string newName = name;
             // Digits are appended until the name is unused, e.g. "txtName" becomes "txtName1",
             // then "txtName2".
             while (true)
             {
-                if (container.Components[tetName] == null)
+                if (container.Components[newName] == null)
                 {
                     break;
                 }
                 i++;
-                tetName = name + i.ToString();
+                newName = name + i.ToString();
             }
-            return tetName;
+            return newName;
         }
 
         private ControlNameConfigs getNameConfigs()
