@@ -32,7 +32,6 @@ namespace CoreBpm.Utility
             DBFieldInfoManager conf = new DBFieldInfoManager();
             conf._ConfigFile = configFile;
             conf.Save();
-            conf = null;
         }
         private Configuration _configuration;
         public Configuration _Configuration { get { return _configuration; } set { _configuration = value; } }
@@ -84,11 +83,11 @@ namespace CoreBpm.Utility
         public byte[] SaveByte()
         {
             IFormatter formatter = new BinaryFormatter();
-            Stream stream = new MemoryStream();
+            MemoryStream stream = new MemoryStream();
             formatter.Serialize(stream, _configuration);
             stream.Close();
             // MemoryStream.ToArray still works after Close, so the buffer is returned intact.
-            return ((MemoryStream)stream).ToArray(); ;
+            return stream.ToArray();
         }
         /// <summary>
         /// 加载二进制流
@@ -156,10 +155,10 @@ namespace CoreBpm.Utility
         /// <returns></returns>
         public static T FormToObject<T>(T t, System.Windows.Forms.Control fm)
         {
-            PropertyInfo[] propertys = t.GetType().GetProperties();
+            PropertyInfo[] properties = t.GetType().GetProperties();
             try
             {
-                foreach (PropertyInfo p in propertys)
+                foreach (PropertyInfo p in properties)
                 {
                     string ctlname = "";
                     // This test is a separate if, not part of the else-if chain below. A DateTime
@@ -274,8 +273,8 @@ namespace CoreBpm.Utility
                             object val = c.GetType().GetProperty("BackgroundImage").GetValue(c, null);
                             // BackgroundImage has the static type Image, so the GIF overload is
                             // chosen even when the object is a Bitmap.
-                            byte[] ss = val == null ? null : ImageToByteArray(val as System.Drawing.Image);
-                            p.SetValue(t, ss, null);
+                            byte[] bytes = val == null ? null : ImageToByteArray(val as System.Drawing.Image);
+                            p.SetValue(t, bytes, null);
                         }
                     }
                     else if (p.PropertyType.Name == "List`1")
@@ -297,17 +296,16 @@ namespace CoreBpm.Utility
                             // Throws when the list property is null. The outer catch then ends the
                             // whole pass.
                             Type valtype = val.GetType();
-                            Type[] type1 = valtype.GetGenericArguments();
-                            if (type1[0] == typeof(MenuInfo))
+                            Type[] typeArgs = valtype.GetGenericArguments();
+                            if (typeArgs[0] == typeof(MenuInfo))
                             {
                                 parentName = c.Parent.Name;
                                 List<MenuInfo> minfo = new List<MenuInfo>();
                                 getUltraGridValue(c, ref minfo);
                                 p.SetValue(t, minfo, null);
                             }
-                            else if (type1[0] == typeof(DBField))
+                            else if (typeArgs[0] == typeof(DBField))
                             {
-                                c = cs[0];
                                 // The area name is the name of an ancestor a fixed number of
                                 // levels up. For grid areas it is two levels up; the query, edit
                                 // and add branches below go four levels up. The designer's
@@ -319,7 +317,6 @@ namespace CoreBpm.Utility
                                 p.SetValue(t, infos, null);
                                 GridArea gridCondition = t as GridArea;
 
-                                UltraGrid ug = c as UltraGrid;
                                 // Reads the MenuInfosCls that ObjcetToForm stores in the
                                 // ug_GridFieldInfos grid's Tag. fm is that grid's parent, so the
                                 // grid is expected to be the child at index 3. If the layout
@@ -334,7 +331,7 @@ namespace CoreBpm.Utility
                                 }
                             }
 
-                            else if (type1[0] == typeof(QueryField))
+                            else if (typeArgs[0] == typeof(QueryField))
                             {
                                 parentName = fm.Parent.Parent.Parent.Parent.Name;
                                 List<QueryField> infos = new List<QueryField>();
@@ -346,7 +343,7 @@ namespace CoreBpm.Utility
                                     gridCondition.AreaName = parentName;
                                 }
                             }
-                            else if (type1[0] == typeof(EditField))
+                            else if (typeArgs[0] == typeof(EditField))
                             {
                                 parentName = fm.Parent.Parent.Parent.Parent.Name;
                                 List<EditField> infos = new List<EditField>();
@@ -358,7 +355,7 @@ namespace CoreBpm.Utility
                                     gridEdit.AreaName = parentName;
                                 }
                             }
-                            else if (type1[0] == typeof(AddField))
+                            else if (typeArgs[0] == typeof(AddField))
                             {
                                 parentName = fm.Parent.Parent.Parent.Parent.Name;
                                 List<AddField> infos = new List<AddField>();
@@ -402,13 +399,13 @@ namespace CoreBpm.Utility
                             for (int i = 0; i < cs.Length; i++)
                             {
                                 System.Windows.Forms.Control c = cs[i];
-                                GridArea GridArea = new GridArea();
-                                GridArea = FormToObject(GridArea, c.Parent);
-                                if (GridArea.AreaName != null)
+                                GridArea gridArea = new GridArea();
+                                gridArea = FormToObject(gridArea, c.Parent);
+                                if (gridArea.AreaName != null)
                                 {
-                                    if (configTemp.GridTable.Contains(GridArea.AreaName))
-                                        configTemp.GridTable.Remove(GridArea.AreaName);
-                                    configTemp.GridTable.Add(GridArea.AreaName, GridArea);
+                                    if (configTemp.GridTable.Contains(gridArea.AreaName))
+                                        configTemp.GridTable.Remove(gridArea.AreaName);
+                                    configTemp.GridTable.Add(gridArea.AreaName, gridArea);
                                 }
                             }
                         }
@@ -419,13 +416,13 @@ namespace CoreBpm.Utility
                             for (int i = 0; i < cs.Length; i++)
                             {
                                 System.Windows.Forms.Control c = cs[i];
-                                EditArea EditArea = new EditArea();
-                                EditArea = FormToObject(EditArea, c);
-                                if (EditArea.AreaName != null)
+                                EditArea editArea = new EditArea();
+                                editArea = FormToObject(editArea, c);
+                                if (editArea.AreaName != null)
                                 {
-                                    if (configTemp.EditInfos.Contains(EditArea.AreaName))
-                                        configTemp.EditInfos.Remove(EditArea.AreaName);
-                                    configTemp.EditInfos.Add(EditArea.AreaName, EditArea);
+                                    if (configTemp.EditInfos.Contains(editArea.AreaName))
+                                        configTemp.EditInfos.Remove(editArea.AreaName);
+                                    configTemp.EditInfos.Add(editArea.AreaName, editArea);
                                 }
                             }
                         }
@@ -436,13 +433,13 @@ namespace CoreBpm.Utility
                             for (int i = 0; i < cs.Length; i++)
                             {
                                 System.Windows.Forms.Control c = cs[i];
-                                AddArea AddArea = new AddArea();
-                                AddArea = FormToObject(AddArea, c);
-                                if (AddArea.AreaName != null)
+                                AddArea addArea = new AddArea();
+                                addArea = FormToObject(addArea, c);
+                                if (addArea.AreaName != null)
                                 {
-                                    if (configTemp.AddInfos.Contains(AddArea.AreaName))
-                                        configTemp.AddInfos.Remove(AddArea.AreaName);
-                                    configTemp.AddInfos.Add(AddArea.AreaName, AddArea);
+                                    if (configTemp.AddInfos.Contains(addArea.AreaName))
+                                        configTemp.AddInfos.Remove(addArea.AreaName);
+                                    configTemp.AddInfos.Add(addArea.AreaName, addArea);
                                 }
                             }
                         }
@@ -480,8 +477,8 @@ namespace CoreBpm.Utility
             // message box and not rethrown.
             try
             {
-                PropertyInfo[] propertys = t.GetType().GetProperties();
-                foreach (PropertyInfo p in propertys)
+                PropertyInfo[] properties = t.GetType().GetProperties();
+                foreach (PropertyInfo p in properties)
                 {
                     string ctlname = "";
                     if (p.PropertyType.Name == "DateTime")
@@ -546,7 +543,6 @@ namespace CoreBpm.Utility
                         if (cs.Length > 0)
                         {
                             System.Windows.Forms.Control c = cs[0];
-                            ComboBox cmbC = c as ComboBox;
                             object val = p.GetValue(t, null);
                             if (val != null)
                             {
@@ -585,8 +581,8 @@ namespace CoreBpm.Utility
                             System.Windows.Forms.Control c = cs[0];
                             object val = p.GetValue(t, null);
                             Type valtype = val.GetType();
-                            Type[] type1 = valtype.GetGenericArguments();
-                            if (type1[0] == typeof(MenuInfo))
+                            Type[] typeArgs = valtype.GetGenericArguments();
+                            if (typeArgs[0] == typeof(MenuInfo))
                             {
                                 List<MenuInfo> minfo = (List<MenuInfo>)val;
                                 setUltraGridValue(c, minfo);
@@ -612,8 +608,8 @@ namespace CoreBpm.Utility
                                 string appkey = fm.Name;
                                 if (hash.Contains(appkey))
                                 {
-                                    QueryArea temp = (QueryArea)hash[appkey];
-                                    setUltraGridValue(cUG, temp.QueryFieldInfos);
+                                    QueryArea area = (QueryArea)hash[appkey];
+                                    setUltraGridValue(cUG, area.QueryFieldInfos);
 
                                     // Accepting changes after filling marks the loaded rows as
                                     // unchanged. Only later user edits then appear as pending
@@ -635,16 +631,16 @@ namespace CoreBpm.Utility
                                 string appkey = fm.Name;
                                 if (hash.Contains(appkey))
                                 {
-                                    GridArea temp = (GridArea)hash[appkey];
+                                    GridArea area = (GridArea)hash[appkey];
                                     MenuInfosCls menu = new MenuInfosCls();
-                                    menu.MenuInfos = temp.MenuInfos;
+                                    menu.MenuInfos = area.MenuInfos;
                                     // Parks the menu list on the grid control so FormToObject can
                                     // read it back from the Tag at Controls[3].
                                     c.Tag = menu;
                                     // Fills the grid area's own fields from controls beside the
                                     // grid before loading its rows.
-                                    ObjcetToForm(temp, c.Parent);
-                                    setUltraGridValue(cUG, temp.GridFieldInfos);
+                                    ObjcetToForm(area, c.Parent);
+                                    setUltraGridValue(cUG, area.GridFieldInfos);
 
 
                                     CoreUltraGrid coreug = c as CoreUltraGrid;
@@ -664,8 +660,8 @@ namespace CoreBpm.Utility
                                 string appkey = fm.Name;
                                 if (hash.Contains(appkey))
                                 {
-                                    EditArea temp = (EditArea)hash[appkey];
-                                    setUltraGridValue(cUG, temp.EditFieldInfos);
+                                    EditArea area = (EditArea)hash[appkey];
+                                    setUltraGridValue(cUG, area.EditFieldInfos);
 
 
                                     CoreUltraGrid coreug = c as CoreUltraGrid;
@@ -691,8 +687,8 @@ namespace CoreBpm.Utility
                                 string appkey = fm.Name;
                                 if (hash.Contains(appkey))
                                 {
-                                    AddArea temp = (AddArea)hash[appkey];
-                                    setUltraGridValue(cUG, temp.AddFieldInfos);
+                                    AddArea area = (AddArea)hash[appkey];
+                                    setUltraGridValue(cUG, area.AddFieldInfos);
 
 
                                     CoreUltraGrid coreug = c as CoreUltraGrid;
@@ -755,10 +751,8 @@ namespace CoreBpm.Utility
                             }
                         }
                         UltraGridRow ugr = ug.DisplayLayout.Bands[0].AddNew();
-                        foreach (PropertyInfo pp in valps)
+                        foreach (PropertyInfo hp in valps)
                         {
-                            PropertyInfo hp = pp;
-                           
                             if (hp.GetValue(p, null) == null)
                             {
                                 continue;
@@ -783,10 +777,8 @@ namespace CoreBpm.Utility
                     else
                     {
                         UltraGridRow ugr = ug.DisplayLayout.Bands[0].AddNew();
-                        foreach (PropertyInfo pp in valps)
+                        foreach (PropertyInfo hp in valps)
                         {
-                            PropertyInfo hp = pp;
-
                             try
                             {
                                 if (hp.GetValue(p, null) == null)
@@ -795,7 +787,7 @@ namespace CoreBpm.Utility
                                 }
                                 ugr.Cells[hp.Name].Value = hp.GetValue(p, null);
                             }
-                            catch (Exception e)
+                            catch
                             {
                                 MessageBox.Show(hp.Name + " 值未找到！");
                             }
@@ -839,8 +831,8 @@ namespace CoreBpm.Utility
                             }
                             else if (ur.Cells[p.Name].Value.GetType() == typeof(Bitmap))
                             {
-                                byte[] ss = ImageToByteArray((Bitmap)ur.Cells[p.Name].Value);
-                                p.SetValue(instance, ss, null);
+                                byte[] bytes = ImageToByteArray((Bitmap)ur.Cells[p.Name].Value);
+                                p.SetValue(instance, bytes, null);
                             }
                             else if (ur.Cells[p.Name].Value.GetType() == typeof(bool))//判断是否是Bool型数据
                             {
@@ -858,22 +850,22 @@ namespace CoreBpm.Utility
                             {
                                 if (p.PropertyType.Name == "Hashtable")//Hashtable只有在qrysql里内容
                                 {
-                                    Hashtable has = new Hashtable();
-                                    string vl = ur.Cells[p.Name].Value.ToString();
-                                    string[] vll = vl.Split('/');
+                                    Hashtable table = new Hashtable();
+                                    string text = ur.Cells[p.Name].Value.ToString();
+                                    string[] parts = text.Split('/');
                                     // Reads the slash-separated text as key/value pairs. "a/1/b/2"
                                     // gives {a:1, b:2}, and a repeated key keeps its last value.
-                                    // With an odd number of parts, vll[i + 1] throws. The inner
+                                    // With an odd number of parts, parts[i + 1] throws. The inner
                                     // catch then reports this property and moves on.
-                                    for (int i = 0; i < vll.Length; i = i + 2)
+                                    for (int i = 0; i < parts.Length; i = i + 2)
                                     {
-                                        if (has.Contains(vll[i]))
+                                        if (table.Contains(parts[i]))
                                         {
-                                            has.Remove(vll[i]);
+                                            table.Remove(parts[i]);
                                         }
-                                        has.Add(vll[i], vll[i + 1]);
+                                        table.Add(parts[i], parts[i + 1]);
                                     }
-                                    p.SetValue(instance, has, null);
+                                    p.SetValue(instance, table, null);
                                 }
                                 else
                                 {
@@ -881,7 +873,7 @@ namespace CoreBpm.Utility
                                 }
                             }
                         }
-                        catch (Exception e)
+                        catch
                         {
                             MessageBox.Show(p.Name + "值未找到!");
                         }
@@ -923,8 +915,7 @@ namespace CoreBpm.Utility
             // GDI+ needs the source stream to stay open for the Image's lifetime, so ms is not
             // disposed here.
             MemoryStream ms = new MemoryStream(byteArrayIn);
-            System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms);
-            return returnImage;
+            return System.Drawing.Image.FromStream(ms);
         }
 
         /// <summary>
