@@ -19,11 +19,11 @@ namespace CoreBpm.Utility.View
         {
             imageList.ImageSize = new System.Drawing.Size(64, 64);
             imageList.ColorDepth = ColorDepth.Depth8Bit;
-            System.Drawing.Image temp = null;
+            System.Drawing.Image image = null;
             // A cached key returns the stored image without reading the file again.
             if (imageList.Images.ContainsKey(strKey))
             {
-                temp = imageList.Images[strKey];
+                image = imageList.Images[strKey];
             }
             else
             {
@@ -36,10 +36,10 @@ namespace CoreBpm.Utility.View
                         imageList.Images.Add(strKey, new System.Drawing.Bitmap(file));
                     // The image returned is the one taken from the list, not the loaded file
                     // image.
-                    temp = imageList.Images[strKey];
+                    image = imageList.Images[strKey];
                 }
             }
-            return temp;
+            return image;
         }
     }
 }

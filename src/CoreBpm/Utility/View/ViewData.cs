@@ -62,8 +62,6 @@ namespace CoreBpm.Utility.View
             return dbs;
         }
 
-        private DataObjectCollection __dbo = null;
-
 
         public DataObjectCollection LoadControlData()
         {
@@ -152,7 +150,7 @@ namespace CoreBpm.Utility.View
 
         private DataSet GetUltraGridDataSet(UltraGrid ug)
         {
-            return (ug as UltraGridBase).DataSource as DataSet;
+            return ug.DataSource as DataSet;
         }
 
         private void FillDataToDataTable(DataSet ds, List<DataObjectCollection> dbs)
@@ -271,12 +269,12 @@ namespace CoreBpm.Utility.View
                 MessageBox.Show("未找到表控件！");
                 return ;
             }
-            UltraGridRow ug = (cctl as UltraGrid).ActiveRow;
-            if (ug == null)
+            UltraGridRow row = (cctl as UltraGrid).ActiveRow;
+            if (row == null)
                 return;
             // false deletes without the confirmation prompt. UpdateData then pushes the deletion
             // to the data source.
-            ug.Delete(false);
+            row.Delete(false);
             (cctl as UltraGrid).UpdateData();
         }
 
@@ -304,15 +302,15 @@ namespace CoreBpm.Utility.View
                 
                 return ;
             }
-            UltraGridRow ug = (cctl as UltraGrid).ActiveRow;
-            if (ug == null)
+            UltraGridRow row = (cctl as UltraGrid).ActiveRow;
+            if (row == null)
                 return ;
 
-            foreach (UltraGridColumn uc in ug.Band.Columns)
+            foreach (UltraGridColumn uc in row.Band.Columns)
             {
                 try
                 {
-                    ug.Cells[uc.Key].Value = dbs.GetDataObject(uc.Key).Value;
+                    row.Cells[uc.Key].Value = dbs.GetDataObject(uc.Key).Value;
                 }
                 catch { }
             }
@@ -345,15 +343,15 @@ namespace CoreBpm.Utility.View
             }
             (cctl as UltraGrid).UpdateData();
             // Pending cell edits were committed just above, so the values read here include them.
-            UltraGridRow ug = (cctl as UltraGrid).ActiveRow;
-            if (ug == null)
+            UltraGridRow row = (cctl as UltraGrid).ActiveRow;
+            if (row == null)
                 return null;
             DataObjectCollection dbo = new DataObjectCollection();
-            foreach (UltraGridColumn uc in ug.Band.Columns)
+            foreach (UltraGridColumn uc in row.Band.Columns)
             {
                 DataObject db = new DataObject();
                 db.Name = uc.Key;
-                db.Value = ug.Cells[uc.Key].Value;
+                db.Value = row.Cells[uc.Key].Value;
                 dbo.Add(db);
             }
             return dbo;
