@@ -19,7 +19,7 @@ namespace CoreBpmUtility.ExtendControl.EditControl
         /// Prefix for every generated control name. Lookups by name rebuild it as this prefix plus
         /// the field name.
         /// </summary>
-        private const string EDIT_CONTROL_NAME_PRFFIX = "ECL_";
+        private const string EDIT_CONTROL_NAME_PREFIX = "ECL_";
         LRUCache<FieldInfo> ctlCache = new LRUCache<FieldInfo>(20);
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace CoreBpmUtility.ExtendControl.EditControl
             // No host exists yet, so the panel built here is created by Activator rather than
             // registered with a designer.
             this.Controls.Clear();
-            InitDesigerHost();
+            InitDesignerHost();
         }
         #endregion
 
@@ -173,7 +173,7 @@ namespace CoreBpmUtility.ExtendControl.EditControl
                 _Host = value;
                 for (int i = this.Controls.Count - 1; i >= 0; i--) this.Controls[i].Dispose();
                 this.Controls.Clear();
-                InitDesigerHost();
+                InitDesignerHost();
                 ReLoadUI();
             }
         }
@@ -181,14 +181,14 @@ namespace CoreBpmUtility.ExtendControl.EditControl
         /// <summary>
         /// 初始化服务设置
         /// </summary>
-        private void InitDesigerHost()
+        private void InitDesignerHost()
         {
             //mainPanel
-            this.mainPanel = CreateControl(typeof(TableLayoutPanel), EDIT_CONTROL_NAME_PRFFIX + "mainPanel") as TableLayoutPanel;
+            this.mainPanel = CreateControl(typeof(TableLayoutPanel), EDIT_CONTROL_NAME_PREFIX + "mainPanel") as TableLayoutPanel;
             mainPanel.AutoScroll = true;
             mainPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             mainPanel.Location = new System.Drawing.Point(0, 0);
-            mainPanel.Name = EDIT_CONTROL_NAME_PRFFIX + "mainPanel";
+            mainPanel.Name = EDIT_CONTROL_NAME_PREFIX + "mainPanel";
             mainPanel.RowCount = 1;
             // These fixed rows last only until InitPanel clears the styles for a non-empty field
             // list.
@@ -233,8 +233,7 @@ namespace CoreBpmUtility.ExtendControl.EditControl
             }
             else
             {
-                object instance = Activator.CreateInstance(controlType);
-                ctl = instance as Control;
+                ctl = Activator.CreateInstance(controlType) as Control;
                 ctl.Name =CtlName;
             }
 
@@ -265,136 +264,136 @@ namespace CoreBpmUtility.ExtendControl.EditControl
         /// <summary>
         /// 创建编辑组件
         /// </summary>
-        /// <param name="fiedInfo"></param>
+        /// <param name="fieldInfo"></param>
         /// <returns></returns>
-        private Control CreateControl(FieldInfo fiedInfo)
+        private Control CreateControl(FieldInfo fieldInfo)
         {
             Control ctlReturn = null;
-            // fiedInfo must not be null. An empty FieldName returns null, and InitPanel then adds
+            // fieldInfo must not be null. An empty FieldName returns null, and InitPanel then adds
             // neither label nor input for it.
-            string m_CtlName = EDIT_CONTROL_NAME_PRFFIX + fiedInfo.FieldName;
+            string ctlName = EDIT_CONTROL_NAME_PREFIX + fieldInfo.FieldName;
 
-            if (string.IsNullOrEmpty(fiedInfo.FieldName)) return ctlReturn;
+            if (string.IsNullOrEmpty(fieldInfo.FieldName)) return ctlReturn;
 
             // Field types without a case here yield null, and the field is left out of the panel.
-            switch (fiedInfo.FieldType)
+            switch (fieldInfo.FieldType)
             {
                 case FieldType.Boolean:
-                    CDropDownList m_dpctl
-                        = CreateControl(typeof(CDropDownList), m_CtlName) as CDropDownList;
+                    CDropDownList dpctl
+                        = CreateControl(typeof(CDropDownList), ctlName) as CDropDownList;
                     // The leading entry has an empty value, so the initial selection reads as
                     // empty. With no Items the list offers "1" and "0"; given Items replace those
                     // two but keep this entry.
-                    m_dpctl.Items.Add(new CListItem("--所有--", ""));
-                    if (fiedInfo.Items == null)
+                    dpctl.Items.Add(new CListItem("--所有--", ""));
+                    if (fieldInfo.Items == null)
                     {
-                        m_dpctl.Items.Add(new CListItem("是", "1"));
-                        m_dpctl.Items.Add(new CListItem("否", "0"));
+                        dpctl.Items.Add(new CListItem("是", "1"));
+                        dpctl.Items.Add(new CListItem("否", "0"));
                     }
                     else
                     {
-                        m_dpctl.Items.AddRange(fiedInfo.Items.ToArray());
+                        dpctl.Items.AddRange(fieldInfo.Items.ToArray());
                     }
                     // The empty entry is selected first so that DefaultValue, when present, can
                     // override it.
-                    m_dpctl.SelectedIndex = 0;
-                    if (!string.IsNullOrEmpty(fiedInfo.DefaultValue)) m_dpctl.Value = fiedInfo.DefaultValue;
-                    m_dpctl.Enabled = fiedInfo.Enabled;
-                    if (ContentControlWidth > 0) m_dpctl.Width = ContentControlWidth;
+                    dpctl.SelectedIndex = 0;
+                    if (!string.IsNullOrEmpty(fieldInfo.DefaultValue)) dpctl.Value = fieldInfo.DefaultValue;
+                    dpctl.Enabled = fieldInfo.Enabled;
+                    if (ContentControlWidth > 0) dpctl.Width = ContentControlWidth;
 
-                    ctlReturn = m_dpctl;
+                    ctlReturn = dpctl;
                     break;
                 case FieldType.DateTime:
                     // The date picker gets no ContentControlWidth. Only FieldInfo.Width sizes it.
-                    CDateTime m_dtctl = CreateControl(typeof(CDateTime), m_CtlName) as CDateTime;
-                    m_dtctl.Enabled = fiedInfo.Enabled;
-                    m_dtctl.CustomFormat = fiedInfo.CustomFormat;
+                    CDateTime dtctl = CreateControl(typeof(CDateTime), ctlName) as CDateTime;
+                    dtctl.Enabled = fieldInfo.Enabled;
+                    dtctl.CustomFormat = fieldInfo.CustomFormat;
                     // DateTimePicker shows CustomFormat only when Format is Custom.
-                    m_dtctl.Format = DateTimePickerFormat.Custom;
-                    if (!string.IsNullOrEmpty(fiedInfo.DefaultValue)) m_dtctl.Value = fiedInfo.DefaultValue;
+                    dtctl.Format = DateTimePickerFormat.Custom;
+                    if (!string.IsNullOrEmpty(fieldInfo.DefaultValue)) dtctl.Value = fieldInfo.DefaultValue;
 
-                    ctlReturn = m_dtctl;
+                    ctlReturn = dtctl;
                     break;
                 case FieldType.Numeric:
-                    CNumericUpDown m_nuctl = CreateControl(typeof(CNumericUpDown), m_CtlName) as CNumericUpDown;
-                    m_nuctl.Enabled = fiedInfo.Enabled;
-                    if (ContentControlWidth > 0) m_nuctl.Width = ContentControlWidth;
+                    CNumericUpDown nuctl = CreateControl(typeof(CNumericUpDown), ctlName) as CNumericUpDown;
+                    nuctl.Enabled = fieldInfo.Enabled;
+                    if (ContentControlWidth > 0) nuctl.Width = ContentControlWidth;
                     // Zero or negative limits leave the control's own bounds, so a negative
                     // minimum cannot be set from FieldInfo.
-                    if (fiedInfo.MaxValue > 0) m_nuctl.Maximum = (decimal)fiedInfo.MaxValue;
-                    if (fiedInfo.MinValue > 0) m_nuctl.Minimum = (decimal)fiedInfo.MinValue;
-                    if (!string.IsNullOrEmpty(fiedInfo.CustomFormat))
+                    if (fieldInfo.MaxValue > 0) nuctl.Maximum = fieldInfo.MaxValue;
+                    if (fieldInfo.MinValue > 0) nuctl.Minimum = fieldInfo.MinValue;
+                    if (!string.IsNullOrEmpty(fieldInfo.CustomFormat))
                     {
-                        int index = fiedInfo.CustomFormat.IndexOf('.');
+                        int index = fieldInfo.CustomFormat.IndexOf('.');
                         // Decimal places are the characters after the first '.'. For example,
                         // "0.00" gives 4 - 1 - 1 = 2; a format without '.' gives 0.
-                        m_nuctl.DecimalPlaces = index < 0 ? 0 : fiedInfo.CustomFormat.Length - index - 1;
+                        nuctl.DecimalPlaces = index < 0 ? 0 : fieldInfo.CustomFormat.Length - index - 1;
                     }
 
-                    if (!string.IsNullOrEmpty(fiedInfo.DefaultValue)) m_nuctl.Value = fiedInfo.DefaultValue;
+                    if (!string.IsNullOrEmpty(fieldInfo.DefaultValue)) nuctl.Value = fieldInfo.DefaultValue;
 
-                    ctlReturn = m_nuctl;
+                    ctlReturn = nuctl;
                     break;
                 case FieldType.String:
 
-                    if (fiedInfo.Items != null)
+                    if (fieldInfo.Items != null)
                     {
                         // Items with any other ItemsType produce no control, so the field is
                         // skipped.
-                        if (fiedInfo.ItemsType == ListControlType.CheckBoxList)
+                        if (fieldInfo.ItemsType == ListControlType.CheckBoxList)
                         {
-                            CCheckBoxList m_ckctl = CreateControl(typeof(CCheckBoxList), m_CtlName) as CCheckBoxList;
+                            CCheckBoxList ckctl = CreateControl(typeof(CCheckBoxList), ctlName) as CCheckBoxList;
                             // Unlike the drop-down, the check-box list gets no leading empty
                             // entry.
-                            m_ckctl.Items.AddRange(fiedInfo.Items.ToArray());
-                            m_ckctl.SelectedIndex = 0;
-                            m_ckctl.Name = EDIT_CONTROL_NAME_PRFFIX + fiedInfo.FieldName;
-                            m_ckctl.Enabled = fiedInfo.Enabled;
-                            if (ContentControlWidth > 0) m_ckctl.Width = ContentControlWidth;
-                            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue)) m_ckctl.Value = fiedInfo.DefaultValue;
+                            ckctl.Items.AddRange(fieldInfo.Items.ToArray());
+                            ckctl.SelectedIndex = 0;
+                            ckctl.Name = EDIT_CONTROL_NAME_PREFIX + fieldInfo.FieldName;
+                            ckctl.Enabled = fieldInfo.Enabled;
+                            if (ContentControlWidth > 0) ckctl.Width = ContentControlWidth;
+                            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue)) ckctl.Value = fieldInfo.DefaultValue;
 
-                            ctlReturn = m_ckctl;
+                            ctlReturn = ckctl;
                         }
-                        else if (fiedInfo.ItemsType == ListControlType.DropDownList)
+                        else if (fieldInfo.ItemsType == ListControlType.DropDownList)
                         {
-                            CDropDownList m_listctl = CreateControl(typeof(CDropDownList), m_CtlName) as CDropDownList;
-                            m_listctl.Items.Add(new CListItem("--所有--", ""));
-                            m_listctl.Items.AddRange(fiedInfo.Items.ToArray());
-                            m_listctl.SelectedIndex = 0;
-                            m_listctl.Name = EDIT_CONTROL_NAME_PRFFIX + fiedInfo.FieldName;
-                            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue)) m_listctl.Value = fiedInfo.DefaultValue;
-                            m_listctl.Enabled = fiedInfo.Enabled;
-                            if (!string.IsNullOrEmpty(fiedInfo.TargetFieldName))
+                            CDropDownList listctl = CreateControl(typeof(CDropDownList), ctlName) as CDropDownList;
+                            listctl.Items.Add(new CListItem("--所有--", ""));
+                            listctl.Items.AddRange(fieldInfo.Items.ToArray());
+                            listctl.SelectedIndex = 0;
+                            listctl.Name = EDIT_CONTROL_NAME_PREFIX + fieldInfo.FieldName;
+                            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue)) listctl.Value = fieldInfo.DefaultValue;
+                            listctl.Enabled = fieldInfo.Enabled;
+                            if (!string.IsNullOrEmpty(fieldInfo.TargetFieldName))
                             {
-                                m_listctl.SelectedIndexChanged += new EventHandler(m_dpctl_SelectedIndexChanged);
+                                listctl.SelectedIndexChanged += new EventHandler(dropDownList_SelectedIndexChanged);
                             }
 
                             if (ContentControlWidth > 0)
-                                m_listctl.Width = ContentControlWidth;
+                                listctl.Width = ContentControlWidth;
 
-                            ctlReturn = m_listctl;
+                            ctlReturn = listctl;
                         }
                         
                     }
                     else
                     {
-                        CTextBox m_txtctl = CreateControl(typeof(CTextBox), m_CtlName) as CTextBox;
-                        m_txtctl.Enabled = fiedInfo.Enabled;
+                        CTextBox txtctl = CreateControl(typeof(CTextBox), ctlName) as CTextBox;
+                        txtctl.Enabled = fieldInfo.Enabled;
                         // FieldName is copied so data binding and getControlValues can key on
                         // IControl.FieldName.
-                        m_txtctl.FieldName = fiedInfo.FieldName;
-                        m_txtctl.FieldType = fiedInfo.FieldType;
-                        if (ContentControlWidth > 0) m_txtctl.Width = ContentControlWidth;
+                        txtctl.FieldName = fieldInfo.FieldName;
+                        txtctl.FieldType = fieldInfo.FieldType;
+                        if (ContentControlWidth > 0) txtctl.Width = ContentControlWidth;
 
-                        if (fiedInfo.IsMultiLine)
+                        if (fieldInfo.IsMultiLine)
                         {
-                            m_txtctl.Multiline = true;
-                            m_txtctl.ScrollBars = ScrollBars.Vertical;
-                            m_txtctl.Height = 80;
+                            txtctl.Multiline = true;
+                            txtctl.ScrollBars = ScrollBars.Vertical;
+                            txtctl.Height = 80;
                         }
-                        m_txtctl.Value = fiedInfo.DefaultValue;
+                        txtctl.Value = fieldInfo.DefaultValue;
 
-                        ctlReturn = m_txtctl;
+                        ctlReturn = txtctl;
                     }
                     break;
                 default:
@@ -402,9 +401,9 @@ namespace CoreBpmUtility.ExtendControl.EditControl
             }
 
             //控件宽度设置
-            if (fiedInfo.Width > 0 && ctlReturn != null) ctlReturn.Width = fiedInfo.Width;
+            if (fieldInfo.Width > 0 && ctlReturn != null) ctlReturn.Width = fieldInfo.Width;
             // Every input is keyed by its field name, for data binding and getControlValues.
-            if (ctlReturn != null) ((IControl)ctlReturn).FieldName = fiedInfo.FieldName;
+            if (ctlReturn != null) ((IControl)ctlReturn).FieldName = fieldInfo.FieldName;
 
             return ctlReturn;
         }
@@ -693,7 +692,7 @@ namespace CoreBpmUtility.ExtendControl.EditControl
         {
             IControl ctl;
             string TableKey;
-            BindingSource m_source;
+            BindingSource source;
             foreach (Control ctr in ctc)
             {
                 ctl = ctr as IControl;
@@ -705,11 +704,11 @@ namespace CoreBpmUtility.ExtendControl.EditControl
                     foreach (System.Collections.DictionaryEntry de in TablesDataSource)
                     {
                         TableKey = de.Key as string;
-                        m_source = de.Value as BindingSource;
+                        source = de.Value as BindingSource;
                         // Binds the control's Value property to the column named by its FieldName,
                         // from the first table that has that column.
-                        if (ctr.DataBindings["Value"] == null && m_source.GetItemProperties(null).Find(ctl.FieldName, true) != null)
-                            ctr.DataBindings.Add("Value", m_source, string.Format("{0}", ctl.FieldName));
+                        if (ctr.DataBindings["Value"] == null && source.GetItemProperties(null).Find(ctl.FieldName, true) != null)
+                            ctr.DataBindings.Add("Value", source, string.Format("{0}", ctl.FieldName));
                     }
                 }
                 // Recursion reaches inputs nested in mainPanel and other containers.
@@ -761,15 +760,14 @@ namespace CoreBpmUtility.ExtendControl.EditControl
             InitPanel();
         }
 
-        private void m_dpctl_SelectedIndexChanged(object sender, EventArgs e)
+        private void dropDownList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            CDropDownList m_dpctl = sender as CDropDownList;
         }
 
-        private void BindSelectItemChange(FieldInfo fiedInfo)
+        private void BindSelectItemChange(FieldInfo fieldInfo)
         {
-            string m_CtlName = EDIT_CONTROL_NAME_PRFFIX + fiedInfo.FieldName;
-            Control[] ctl = this.Controls.Find(m_CtlName, true);
+            string ctlName = EDIT_CONTROL_NAME_PREFIX + fieldInfo.FieldName;
+            Control[] ctl = this.Controls.Find(ctlName, true);
             if (ctl.Length > 0)
             { 
             }
@@ -859,8 +857,8 @@ namespace CoreBpmUtility.ExtendControl.EditControl
           
             if (EidtFields == null) return;
 
-            FieldInfo[] m_Fields = EidtFields;
-            if (m_Fields.Length <= 0) return;
+            FieldInfo[] fields = EidtFields;
+            if (fields.Length <= 0) return;
 
             mainPanel.ColumnStyles.Clear();
             mainPanel.RowStyles.Clear();
@@ -868,12 +866,12 @@ namespace CoreBpmUtility.ExtendControl.EditControl
 
             // Rows are the field count divided by RowControls, rounded up. For example, 5 fields
             // at 2 per row give 3 rows.
-            if (m_Fields.Length % RowControls == 0)
+            if (fields.Length % RowControls == 0)
             {
-                mainPanel.RowCount = m_Fields.Length / RowControls;
+                mainPanel.RowCount = fields.Length / RowControls;
             }
             else
-            { mainPanel.RowCount = m_Fields.Length / RowControls + 1; }
+            { mainPanel.RowCount = fields.Length / RowControls + 1; }
             // Each group is a label column plus an input column, so 2 groups need 4 columns, all
             // auto-sized.
             mainPanel.ColumnCount = RowControls * 2;
@@ -887,9 +885,9 @@ namespace CoreBpmUtility.ExtendControl.EditControl
             //添加控件
             int k = 0;
             // k counts the columns already used in the current row before this field's label.
-            for (var i = 0; i < m_Fields.Length; i++)
+            for (var i = 0; i < fields.Length; i++)
             {
-                FieldInfo fif = m_Fields[i];
+                FieldInfo fif = fields[i];
 
                 // Without a host the label keeps an empty name. With a host, the host names it.
                 Label lbView = CreateControl(typeof(Label), "") as Label;
@@ -909,7 +907,7 @@ namespace CoreBpmUtility.ExtendControl.EditControl
 
                     int nextOffSet = i + 1;
 
-                    bool isMaxCount = nextOffSet < m_Fields.Length;
+                    bool hasNext = nextOffSet < fields.Length;
                     mainPanel.Controls.Add(ctl);
                     // A ColumnSpan of 0 means one column. A span larger than ColumnCount is cut to
                     // ColumnCount - 1.
@@ -918,10 +916,10 @@ namespace CoreBpmUtility.ExtendControl.EditControl
                     // The last field always stretches to the row end, since there is no next field
                     // to fit.
                     bool isBlock = true;
-                    if (isMaxCount)
+                    if (hasNext)
                     {
                         int curBlockNum = blockNum + 1;
-                        int nextBlockNum = m_Fields[nextOffSet].ColumnSpan == 0 ? 2 : m_Fields[nextOffSet].ColumnSpan + 1;
+                        int nextBlockNum = fields[nextOffSet].ColumnSpan == 0 ? 2 : fields[nextOffSet].ColumnSpan + 1;
                         // If the next label and input (span 0 counts as 2) would not fit in the
                         // columns left, this input stretches to the row end. With 4 columns and
                         // zero spans: for the first field, 4 - 0 - 2 = 2 is not below 2, so k

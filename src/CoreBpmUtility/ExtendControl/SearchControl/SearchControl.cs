@@ -19,12 +19,12 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
         /// <summary>
         /// 控件名称前缀
         /// </summary>
-        private const string SEARCH_CONTROL_NAME_PRFFIX = "SCL_";
+        private const string SEARCH_CONTROL_NAME_PREFIX = "SCL_";
 
         /// <summary>
         /// 控件名称前缀
         /// </summary>
-        private const string SEARCH_CHECKBOX_CONTROL_NAME_PRFFIX = "SCL_CBX_";        
+        private const string SEARCH_CHECKBOX_CONTROL_NAME_PREFIX = "SCL_CBX_";        
         #endregion
 
         #region 私有变量
@@ -34,7 +34,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
         /// <summary>
         /// 复选控件类
         /// </summary>
-        CheckControl G_CheckControl = null;
+        CheckControl _CheckControl = null;
 
         #region 按钮样式定义
         /// <summary>
@@ -80,7 +80,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
         public SearchControl()
         {
             Controls.Clear();
-            InitDesigerHost();
+            InitDesignerHost();
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                 _Host = value;
                 for (int i = Controls.Count - 1; i >= 0; i--) Controls[i].Dispose();
                 Controls.Clear();
-                InitDesigerHost();
+                InitDesignerHost();
                 ReLoadUI();
             }
         }
@@ -101,13 +101,13 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
         /// <summary>
         /// 初始化设计器主机上的组件
         /// </summary>
-        private void InitDesigerHost()
+        private void InitDesignerHost()
         {
-            mainPanel = CreateControl(typeof(TableLayoutPanel), $"{SEARCH_CONTROL_NAME_PRFFIX}mainPanel") as TableLayoutPanel;
+            mainPanel = CreateControl(typeof(TableLayoutPanel), $"{SEARCH_CONTROL_NAME_PREFIX}mainPanel") as TableLayoutPanel;
             mainPanel.AutoScroll = true;
             mainPanel.Dock = DockStyle.Fill;
             mainPanel.Location = new Point(0, 0);
-            mainPanel.Name = $"{SEARCH_CONTROL_NAME_PRFFIX}mainPanel";
+            mainPanel.Name = $"{SEARCH_CONTROL_NAME_PREFIX}mainPanel";
             mainPanel.RowCount = 1;
             mainPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
             mainPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
@@ -144,8 +144,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
             }
             else
             {
-                object obj = Activator.CreateInstance(controlType);
-                ctl = obj as Control;
+                ctl = Activator.CreateInstance(controlType) as Control;
                 ctl.Name = CtlName;
             }
             return ctl;
@@ -269,8 +268,8 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
             if (OnSearchEvent != null)
             {
                 CoreBpmUtility.SqlFilter.ANDFilter filter = OutSqlBuilder();
-                SearchEventArgs EventArgs = new SearchEventArgs(filter.FilterString, filter.Parameters);
-                OnSearchEvent(sender, EventArgs);
+                SearchEventArgs args = new SearchEventArgs(filter.FilterString, filter.Parameters);
+                OnSearchEvent(sender, args);
             }
         }
 
@@ -351,7 +350,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
         private CoreBpmUtility.SqlFilter.ANDFilter OutSqlBuilder()
         {
             CoreBpmUtility.SqlFilter.FilterExpressionList filterList = new CoreBpmUtility.SqlFilter.FilterExpressionList();
-            foreach (KeyValuePair<CheckBox, Control> item in G_CheckControl.dicCtls)
+            foreach (KeyValuePair<CheckBox, Control> item in _CheckControl.dicCtls)
             {
                 CheckBox chb = item.Key;
                 IControl ctl = item.Value as IControl;
@@ -370,8 +369,8 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                             }
                             if (values.Count > 0)
                             {
-                                CoreBpmUtility.SqlFilter.INFilter INFilter = new CoreBpmUtility.SqlFilter.INFilter(ctl.FieldName, values);
-                                filterList.Add(INFilter);
+                                CoreBpmUtility.SqlFilter.INFilter inFilter = new CoreBpmUtility.SqlFilter.INFilter(ctl.FieldName, values);
+                                filterList.Add(inFilter);
                             }
                             #endregion
 
@@ -386,26 +385,26 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                             break;
                         case "CDropDownList":
                             #region CDropDownList的处理判断
-                            string EqualValue = ctl.Value;
-                            if (!string.IsNullOrEmpty(EqualValue))
+                            string equalValue = ctl.Value;
+                            if (!string.IsNullOrEmpty(equalValue))
                             {
-                                CoreBpmUtility.SqlFilter.Filter filter = new CoreBpmUtility.SqlFilter.Filter(ctl.FieldName, CoreBpmUtility.SqlFilter.SqlOperators.Equal, EqualValue);
+                                CoreBpmUtility.SqlFilter.Filter filter = new CoreBpmUtility.SqlFilter.Filter(ctl.FieldName, CoreBpmUtility.SqlFilter.SqlOperators.Equal, equalValue);
                                 filterList.Add(filter);
                             }
                             else
                             {
                                 #region CDropDownList:IN语法的支持
-                                StringCollection _values = new StringCollection();
-                                CoreBpmUtility.ExtendControl.CDropDownList _dpv = item.Value as CoreBpmUtility.ExtendControl.CDropDownList;
-                                foreach (CListItem clvtem in _dpv.Items)
+                                StringCollection itemValues = new StringCollection();
+                                CoreBpmUtility.ExtendControl.CDropDownList dropDownList = item.Value as CoreBpmUtility.ExtendControl.CDropDownList;
+                                foreach (CListItem listItem in dropDownList.Items)
                                 {
-                                    if (string.IsNullOrEmpty(clvtem.Value)) continue;
-                                    _values.Add(clvtem.Value);
+                                    if (string.IsNullOrEmpty(listItem.Value)) continue;
+                                    itemValues.Add(listItem.Value);
                                 }
-                                if (_values.Count > 0)
+                                if (itemValues.Count > 0)
                                 {
-                                    CoreBpmUtility.SqlFilter.INFilter INFilter = new CoreBpmUtility.SqlFilter.INFilter(ctl.FieldName, _values);
-                                    filterList.Add(INFilter);
+                                    CoreBpmUtility.SqlFilter.INFilter inFilter = new CoreBpmUtility.SqlFilter.INFilter(ctl.FieldName, itemValues);
+                                    filterList.Add(inFilter);
                                 }
                                 #endregion
                             }
@@ -439,8 +438,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                     }
                 }
             }
-            CoreBpmUtility.SqlFilter.ANDFilter andFilter = new CoreBpmUtility.SqlFilter.ANDFilter(filterList);
-            return andFilter;
+            return new CoreBpmUtility.SqlFilter.ANDFilter(filterList);
         }
 
         /// <summary>
@@ -501,32 +499,32 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
         /// <summary>
         /// 动态创建界面
         /// </summary>
-        private Control CreateControl(FieldInfo fiedInfo)
+        private Control CreateControl(FieldInfo fieldInfo)
         {
             Control control = null;
-            if (string.IsNullOrEmpty(fiedInfo.FieldName)) return control;
-            string ctlname = $"{SEARCH_CONTROL_NAME_PRFFIX}{fiedInfo.FieldName}";
-            switch (fiedInfo.FieldType)
+            if (string.IsNullOrEmpty(fieldInfo.FieldName)) return control;
+            string ctlname = $"{SEARCH_CONTROL_NAME_PREFIX}{fieldInfo.FieldName}";
+            switch (fieldInfo.FieldType)
             {
                 case FieldType.Boolean:
                     {
                         CDropDownList chk = CreateControl(typeof(CDropDownList), ctlname) as CDropDownList;
                         chk.Items.Add(new CListItem("--所有--", ""));
-                        if (fiedInfo.Items == null)
+                        if (fieldInfo.Items == null)
                         {
                             chk.Items.Add(new CListItem("是", "1"));
                             chk.Items.Add(new CListItem("否", "0"));
                         }
                         else
                         {
-                            chk.Items.AddRange(fiedInfo.Items.ToArray());
+                            chk.Items.AddRange(fieldInfo.Items.ToArray());
                         }
                         chk.SelectedIndex = 0;
-                        if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+                        if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
                         {
-                            chk.Value = fiedInfo.DefaultValue;
+                            chk.Value = fieldInfo.DefaultValue;
                         }
-                        chk.Enabled = fiedInfo.Enabled;
+                        chk.Enabled = fieldInfo.Enabled;
                         if (ContentControlWidth > 0) chk.Width = ContentControlWidth;
                         control = chk;
                         break;
@@ -534,13 +532,13 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                 case FieldType.DateTime:
                     {
                         CoreBpmUtility.ExtendControl.DateTimeControl dtControl = new CoreBpmUtility.ExtendControl.DateTimeControl();
-                        dtControl.FieldInfo = fiedInfo;
-                        dtControl.Name = $"{SEARCH_CONTROL_NAME_PRFFIX}{fiedInfo.FieldName}";
-                        dtControl.Enabled = fiedInfo.Enabled;
-                        dtControl.CustomFormat = fiedInfo.CustomFormat;
-                        if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+                        dtControl.FieldInfo = fieldInfo;
+                        dtControl.Name = $"{SEARCH_CONTROL_NAME_PREFIX}{fieldInfo.FieldName}";
+                        dtControl.Enabled = fieldInfo.Enabled;
+                        dtControl.CustomFormat = fieldInfo.CustomFormat;
+                        if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
                         {
-                            dtControl.DefaultValue = fiedInfo.DefaultValue;
+                            dtControl.DefaultValue = fieldInfo.DefaultValue;
                         }
                         control = dtControl;
                         break;
@@ -548,58 +546,58 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                 case FieldType.Numeric:
                     {
                         Common.ExtendControl.NumericControl nctrl = new Common.ExtendControl.NumericControl();
-                        nctrl.FieldInfo = fiedInfo;
-                        nctrl.Enabled = fiedInfo.Enabled;
-                        nctrl.CustomFormat = fiedInfo.CustomFormat;
-                        if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+                        nctrl.FieldInfo = fieldInfo;
+                        nctrl.Enabled = fieldInfo.Enabled;
+                        nctrl.CustomFormat = fieldInfo.CustomFormat;
+                        if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
                         {
-                            nctrl.DefaultValue = fiedInfo.DefaultValue;
+                            nctrl.DefaultValue = fieldInfo.DefaultValue;
                         }
-                        if (fiedInfo.MaxValue > 0)
+                        if (fieldInfo.MaxValue > 0)
                         {
-                            nctrl.MaxValue = fiedInfo.MaxValue;
+                            nctrl.MaxValue = fieldInfo.MaxValue;
                         }
-                        if (fiedInfo.MinValue > 0)
+                        if (fieldInfo.MinValue > 0)
                         {
-                            nctrl.MinValue = fiedInfo.MinValue;
+                            nctrl.MinValue = fieldInfo.MinValue;
                         }
                         control = nctrl;
                         break;
                     }
                 case FieldType.String:
-                    if (fiedInfo.Items != null)
+                    if (fieldInfo.Items != null)
                     {
-                        if (fiedInfo.ItemsType == ListControlType.CheckBoxList)
+                        if (fieldInfo.ItemsType == ListControlType.CheckBoxList)
                         {
                             CCheckBoxList chk = CreateControl(typeof(CCheckBoxList), ctlname) as CCheckBoxList;
-                            chk.Items.AddRange(fiedInfo.Items.ToArray());
+                            chk.Items.AddRange(fieldInfo.Items.ToArray());
                             chk.SelectedIndex = 0;
-                            chk.Enabled = fiedInfo.Enabled;
+                            chk.Enabled = fieldInfo.Enabled;
                             if (ContentControlWidth > 0) chk.Width = ContentControlWidth;
-                            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+                            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
                             {
-                                chk.Value = fiedInfo.DefaultValue;
+                                chk.Value = fieldInfo.DefaultValue;
                             }
 
                             control = chk;
                         }
-                        else if (fiedInfo.ItemsType == ListControlType.DropDownList)
+                        else if (fieldInfo.ItemsType == ListControlType.DropDownList)
                         {
                             CDropDownList dp = CreateControl(typeof(CDropDownList), ctlname) as CDropDownList;
 
-                            dp.FieldName = fiedInfo.FieldName;
+                            dp.FieldName = fieldInfo.FieldName;
                             dp.Items.Add(new CListItem("--所有--", ""));
-                            dp.Items.AddRange(fiedInfo.Items.ToArray());
+                            dp.Items.AddRange(fieldInfo.Items.ToArray());
                             dp.SelectedIndex = 0;
-                            dp.Name = $"{SEARCH_CONTROL_NAME_PRFFIX}{fiedInfo.FieldName}";
-                            if (!string.IsNullOrEmpty(fiedInfo.DefaultValue))
+                            dp.Name = $"{SEARCH_CONTROL_NAME_PREFIX}{fieldInfo.FieldName}";
+                            if (!string.IsNullOrEmpty(fieldInfo.DefaultValue))
                             {
-                                dp.Value = fiedInfo.DefaultValue;
+                                dp.Value = fieldInfo.DefaultValue;
                             }
-                            dp.Enabled = fiedInfo.Enabled;
-                            if (!string.IsNullOrEmpty(fiedInfo.TargetFieldName))
+                            dp.Enabled = fieldInfo.Enabled;
+                            if (!string.IsNullOrEmpty(fieldInfo.TargetFieldName))
                             {
-                                dp.SelectedIndexChanged += m_dpctl_SelectedIndexChanged;
+                                dp.SelectedIndexChanged += dropDownList_SelectedIndexChanged;
                             }
                             if (ContentControlWidth > 0) dp.Width = ContentControlWidth;
                             control = dp;
@@ -608,45 +606,43 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                     else
                     {
                         CTextBox ctb = CreateControl(typeof(CTextBox), ctlname) as CTextBox;
-                        ctb.Enabled = fiedInfo.Enabled;
-                        ctb.FieldName = fiedInfo.FieldName;
-                        ctb.FieldType = fiedInfo.FieldType;
+                        ctb.Enabled = fieldInfo.Enabled;
+                        ctb.FieldName = fieldInfo.FieldName;
+                        ctb.FieldType = fieldInfo.FieldType;
                         if (ContentControlWidth > 0) ctb.Width = ContentControlWidth;
-                        if (fiedInfo.IsMultiLine)
+                        if (fieldInfo.IsMultiLine)
                         {
                             ctb.Multiline = true;
                             ctb.ScrollBars = ScrollBars.Vertical;
                             ctb.Height = 80;
                         }
-                        ctb.Value = fiedInfo.DefaultValue;
+                        ctb.Value = fieldInfo.DefaultValue;
                         control = ctb;
                     }
                     break;
             }
-            if (fiedInfo.Width > 0)
+            if (fieldInfo.Width > 0)
             {
-                control.Width = fiedInfo.Width;
+                control.Width = fieldInfo.Width;
             }
             // Every input carries its field name into the filters; the range controls pass it to their children.
             IControl input = control as IControl;
-            if (input != null) input.FieldName = fiedInfo.FieldName;
+            if (input != null) input.FieldName = fieldInfo.FieldName;
             return control;
         }
 
         /// <summary>
         /// 下拉框联动事件处理方法
         /// </summary>
-        private void m_dpctl_SelectedIndexChanged(object sender, EventArgs e)
+        private void dropDownList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            CDropDownList comboBox = sender as CDropDownList;
-
         }
         /// <summary>
         /// 绑定下拉框联动事件
         /// </summary>
-        private void BindSelectItemChange(FieldInfo fiedInfo)
+        private void BindSelectItemChange(FieldInfo fieldInfo)
         {
-            string name = $"{SEARCH_CONTROL_NAME_PRFFIX}{fiedInfo.FieldName}";
+            string name = $"{SEARCH_CONTROL_NAME_PREFIX}{fieldInfo.FieldName}";
             Control[] cts = Controls.Find(name, true);
             if (cts.Length > 0)
             {
@@ -698,12 +694,10 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                     mainPanel.RowCount = SearchFields.Length / RowControls + 1;
                 }
                 mainPanel.ColumnCount = RowControls * 2;
-                float columnWidth = 60f / RowControls;
                 for (int i = 0; i < mainPanel.ColumnCount; i++)
                 {
                     mainPanel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
                 }
-                int rows = mainPanel.RowCount;
                 int columnSpan = 0;
                 int rowSpan = 0;
                 for (int i = 0; i < SearchFields.Length; i++)
@@ -726,7 +720,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                         panel.BringToFront();
                         panel.AutoSize = true;
                         panel.Anchor = AnchorStyles.Left;
-                        CheckBox checkBox = this.CreateControl(typeof(CheckBox),$"{SEARCH_CHECKBOX_CONTROL_NAME_PRFFIX}{fieldInfo.FieldName}") as CheckBox;
+                        CheckBox checkBox = this.CreateControl(typeof(CheckBox),$"{SEARCH_CHECKBOX_CONTROL_NAME_PREFIX}{fieldInfo.FieldName}") as CheckBox;
                         checkBox.AutoSize = true;
                         checkBox.Location = new Point(0, 7);
                         panel.Controls.Add(checkBox);
@@ -735,7 +729,7 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
 
                         mainPanel.Controls.Add(panel);
                         
-                        G_CheckControl.dicCtls.Add(checkBox, control);
+                        _CheckControl.dicCtls.Add(checkBox, control);
 
                         int next = i + 1;
                         bool hasnext = next < SearchFields.Length;
@@ -744,9 +738,9 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                         bool isNewRow = true;
                         if (hasnext)
                         {
-                            int Span = cSpan + 1;
+                            int span = cSpan + 1;
                             int newSpan = SearchFields[next].ColumnSpan == 0 ? 2 : SearchFields[next].ColumnSpan + 1;
-                            isNewRow = (mainPanel.ColumnCount - columnSpan - Span) < newSpan;
+                            isNewRow = (mainPanel.ColumnCount - columnSpan - span) < newSpan;
                         }
                         if (isNewRow)
                         {
@@ -776,18 +770,18 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
                 buttonPanel.Anchor = AnchorStyles.Right | AnchorStyles.Top;
                 if (ShowSearch)
                 {
-                    Control Search = CreateButton("btnNormalSearch", SearchButtonText);
-                    buttonPanel.Controls.Add(Search);
+                    Control search = CreateButton("btnNormalSearch", SearchButtonText);
+                    buttonPanel.Controls.Add(search);
                 }
                 if (ShowAddNew)
                 {
-                    Control AddNew = CreateButton("btnAddNew", AddNewButtonText);
-                    buttonPanel.Controls.Add(AddNew);
+                    Control addNew = CreateButton("btnAddNew", AddNewButtonText);
+                    buttonPanel.Controls.Add(addNew);
                 }
                 if (ShowDelete)
                 {
-                    Control Delete = CreateButton("btnDelete", DeleteButtonText);
-                    buttonPanel.Controls.Add(Delete);
+                    Control delete = CreateButton("btnDelete", DeleteButtonText);
+                    buttonPanel.Controls.Add(delete);
                 }
                 if (AppendedButtons != null)
                 {
@@ -809,16 +803,16 @@ namespace CoreBpmUtility.ExtendControl.SearchControl
 
         private void SearchControl_Load(object sender, EventArgs e)
         {
-            G_CheckControl = new CoreBpm.Utility.CtlFactory.ExtendControl.CheckControl();
+            _CheckControl = new CoreBpm.Utility.CtlFactory.ExtendControl.CheckControl();
             this.InitPanel();
-            this.G_CheckControl.BindEvent();
+            this._CheckControl.BindEvent();
         }
 
         public void ReLoadUI()
         {
-            G_CheckControl = new CoreBpm.Utility.CtlFactory.ExtendControl.CheckControl();
+            _CheckControl = new CoreBpm.Utility.CtlFactory.ExtendControl.CheckControl();
             this.InitPanel();
-            this.G_CheckControl.BindEvent();
+            this._CheckControl.BindEvent();
         }
         #endregion
     }
