@@ -76,7 +76,7 @@ namespace CoreBpmUtility.ExtendControl
         /// Hides ComboBox.Text. Setting it selects the exact match, or clears the selection (index
         /// -1) when none matches, and raises SelectedIndexChanged even if the index did not change.
         /// </summary>
-        public string Text
+        public new string Text
         {
             get
             {

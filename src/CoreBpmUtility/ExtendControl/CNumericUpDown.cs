@@ -56,7 +56,7 @@ namespace CoreBpmUtility.ExtendControl
         /// Text that cannot be parsed is ignored and the current value stays. A parsed value
         /// outside Minimum and Maximum makes NumericUpDown throw.
         /// </summary>
-        public string Value
+        public new string Value
         {
             get
             {
@@ -64,11 +64,10 @@ namespace CoreBpmUtility.ExtendControl
             }
             set
             {
-                decimal doubleValue = new decimal(0);
-                bool flag = decimal.TryParse(value, out doubleValue);
-                if(flag)
+                decimal decimalValue = new decimal(0);
+                if(decimal.TryParse(value, out decimalValue))
                 {
-                base.Value = doubleValue;
+                base.Value = decimalValue;
             }
         }
         }

@@ -26,9 +26,9 @@ namespace CoreBpmUtility.FmTemplate
             // parameter must be a DataBaseParameter; anything else makes p null and GetType
             // throws. The property loop adds nothing to msg, so the alert shows an empty string.
             DataBaseParameter p = parameter as DataBaseParameter;
-            var pt=p.GetType().GetProperties();
+            var properties=p.GetType().GetProperties();
             String msg = String.Empty;
-            foreach (var z in pt) 
+            foreach (var property in properties) 
             {
             
             }
